@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Winshoes_wpf
+{
+    public partial class App : Application
+    {
+    }
+}

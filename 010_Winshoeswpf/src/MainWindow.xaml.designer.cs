@@ -1,0 +1,679 @@
+namespace Winshoes_wpf {
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Documents;
+    using System.Windows.Media;
+    using System.Windows.Shapes;
+    using Microsoft.Windows.Controls.Ribbon;
+    
+    
+    /// <summary>
+    /// MainWinshoe
+    /// </summary>
+    public partial class MainWinshoe : System.Windows.Window {
+        
+        internal Microsoft.Windows.Controls.Ribbon.Ribbon ribbon1;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem Comparabut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem languebut;
+        
+        internal System.Windows.Controls.ComboBox typeunitecbox;
+        
+        internal System.Windows.Controls.TextBox valmax3Dtxtbxmainwds;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton visu3Dbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton visupressbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem paraconstbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem syncwinpodchck;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem exportBddbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem RestaurBddbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem parapraticien;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem quitapplbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTab PatientTab;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup GestionPatGrp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton NouvPatbt;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ModifPatientbt;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton supprPatientbt;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup Validation1Grp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Validerbut1;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Annulerbut1;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTab ExamenTab;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup GestionExamGrp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton NouvExambt;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ModifExambt;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton supprExambt;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup Validation2Grp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Validerbut2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Annulerbut2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTab MesureTab;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton connecter_but;
+        
+        internal System.Windows.Media.ImageBrush fond_connectbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton connecter_but2;
+        
+        internal System.Windows.Media.ImageBrush fond_connectbut2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton connecttestbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonComboBox menucommande;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTextBox parametre1;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Gobut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Gobut2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonComboBox num_winshoe;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGallery numwinshoecbox;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTextBox parametre2;
+        
+        internal System.Windows.Controls.CheckBox tpsreelchekbox;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton multisynch;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Stopbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Stopbut2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton traitement;
+        
+        internal System.Windows.Controls.ProgressBar traitprogressbar;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton traitement2;
+        
+        internal System.Windows.Controls.ProgressBar traitprogressbar2;
+        
+        internal System.Windows.Controls.Button effacebufferbut;
+        
+        internal System.Windows.Controls.Label nbtramelabel;
+        
+        internal System.Windows.Controls.Label nbtramelabel2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup actiongroup;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton goonline;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton onlinebut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton offlinebut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton StopGal;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup assistconnexgroup;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton assisttelech;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton assistconnect;
+        
+        internal System.Windows.Media.ImageBrush fond_assistconnectbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup video_capture;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Video;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTab AnalyseTab;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ouvparbdd;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton traitementandroid;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton assisttelechandroid;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutrapport;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton rogner;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton detectpas;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton voiesselectpanel;
+        
+        internal System.Windows.Controls.CheckBox W_1;
+        
+        internal System.Windows.Controls.CheckBox W_2;
+        
+        internal System.Windows.Controls.CheckBox W_3;
+        
+        internal System.Windows.Controls.CheckBox W_4;
+        
+        internal System.Windows.Controls.CheckBox W_5;
+        
+        internal System.Windows.Controls.CheckBox W_6;
+        
+        internal System.Windows.Controls.CheckBox W_7;
+        
+        internal System.Windows.Controls.CheckBox W_8;
+        
+        internal System.Windows.Controls.CheckBox W_9;
+        
+        internal System.Windows.Controls.CheckBox W_10;
+        
+        internal System.Windows.Controls.CheckBox W_11;
+        
+        internal System.Windows.Controls.CheckBox W_12;
+        
+        internal System.Windows.Controls.CheckBox W_13;
+        
+        internal System.Windows.Controls.CheckBox W_14;
+        
+        internal System.Windows.Controls.CheckBox W_15;
+        
+        internal System.Windows.Controls.CheckBox W_16;
+        
+        internal System.Windows.Controls.CheckBox W_17;
+        
+        internal System.Windows.Controls.CheckBox W_18;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton deselectvoiesbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton zoomauto;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Yauto;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox bary3Denable;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox graph2dcheck;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox graph3dcheck;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox Centrepresscheck;
+        
+        internal System.Windows.Controls.Button button1;
+        
+        internal System.Windows.Controls.Button button2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton synchrobut;
+        
+        internal System.Windows.Controls.Button passebasbut2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonComboBox filtretypecombbox;
+        
+        internal System.Windows.Controls.TextBox voie;
+        
+        internal System.Windows.Controls.TextBox coeffiltre;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton playbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Pausebut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton imageprecbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton imagesuivbut;
+        
+        internal System.Windows.Controls.Slider vitesselecture;
+        
+        internal System.Windows.Documents.Run vitlectlbl;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton tempstrait;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton presssplitbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton maxpression;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyennepression;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyenneparcapt;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton pulse;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton Barysplitbut;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton papillon;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ouvrvideo;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox videoenable;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox videocontrole;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton synchronisation;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTab comparaisonTab;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ouverturemultiple;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutrapportcomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton rogner2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox multimodecheckbx;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton deselectvoiesbut2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton zoomauto2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Yauto2;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton playbutcomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Pausebutcomp;
+        
+        internal System.Windows.Controls.Slider vitesselecturecomp;
+        
+        internal System.Windows.Documents.Run vitlectlblcomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton tempstraitcomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton moyenpresssplitbutcomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyennepressioncom;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyenneparcaptcomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton impulsepulsecomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton papilloncomp;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonTab RaportTab;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton imprim;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutrapexam;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton supprimpression;
+        
+        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutcommentimpress;
+        
+        internal System.Windows.Controls.ContentControl contentcontrolgal;
+        
+        internal System.Windows.Controls.Label StatusLabel1;
+        
+        internal System.Windows.Controls.Grid analysegrid;
+        
+        internal System.Windows.Controls.Label progress;
+        
+        internal System.Windows.Controls.ProgressBar progressanalyse;
+        
+        internal System.Windows.Controls.ProgressBar progressanalyse2;
+        
+        internal System.Windows.Controls.Grid laminiature;
+        
+        internal System.Windows.Shapes.Rectangle minitemps;
+        
+        internal System.Windows.Controls.Image borddroit;
+        
+        internal System.Windows.Controls.Image bordgauche;
+        
+        internal System.Windows.Controls.Image Batt1;
+        
+        internal System.Windows.Controls.Label batterielevellabel;
+        
+        internal System.Windows.Controls.ProgressBar battlevprogressbar;
+        
+        internal System.Windows.Controls.Image Batt2;
+        
+        internal System.Windows.Controls.Label batterielevellabel2;
+        
+        internal System.Windows.Controls.ProgressBar battlevprogressbar2;
+        
+        /// <summary>
+        /// Construction de la fenetre principale : ruban, zone de contenu et barre d'etat
+        /// </summary>
+        public void InitializeComponent() {
+            Loaded += Window_Loaded;
+            Closed += Window_Closed;
+            SizeChanged += Window_SizeChanged;
+            Closing += Window_Closing;
+            KeyDown += Window_KeyDown;
+            
+            // Ruban
+            ribbon1 = new Microsoft.Windows.Controls.Ribbon.Ribbon();
+            ribbon1.SelectionChanged += ribbon1_SelectionChanged;
+            ribbon1.SizeChanged += ribbon1_SizeChanged;
+            
+            // Menu application
+            Comparabut = NewMenuItem(Comparabut_Click);
+            languebut = NewMenuItem(languebut_Click);
+            typeunitecbox = new ComboBox();
+            typeunitecbox.SelectionChanged += typeunitecbox_SelectionChanged;
+            valmax3Dtxtbxmainwds = new TextBox();
+            valmax3Dtxtbxmainwds.TextChanged += valmax3Dtxtbxmainwds_TextChanged;
+            visu3Dbut = NewButton(visu3Dbut_Click);
+            visupressbut = NewButton(visupressbut_Click);
+            var affichageMenuItem = AddItems(new RibbonApplicationMenuItem(),
+                typeunitecbox, valmax3Dtxtbxmainwds, visu3Dbut, visupressbut);
+            paraconstbut = NewMenuItem(paraconstbut_Click);
+            syncwinpodchck = NewMenuItem(syncwinpodchck_Click);
+            exportBddbut = NewMenuItem(exportBddbut_Click);
+            RestaurBddbut = NewMenuItem(RestaurBddbut_Click);
+            parapraticien = NewMenuItem(parapraticien_Click);
+            quitapplbut = NewMenuItem(quitapplbut_Click);
+            ribbon1.ApplicationMenu = AddItems(new RibbonApplicationMenu(),
+                Comparabut, languebut, affichageMenuItem, paraconstbut, syncwinpodchck,
+                exportBddbut, RestaurBddbut, parapraticien, quitapplbut);
+            
+            // Onglet patient
+            NouvPatbt = NewButton(NouvPatbt_Click);
+            ModifPatientbt = NewButton(ModifPatientbt_Click);
+            supprPatientbt = NewButton(supprPatientbt_Click);
+            GestionPatGrp = AddItems(new RibbonGroup(), NouvPatbt, ModifPatientbt, supprPatientbt);
+            Validerbut1 = NewButton(Validerbut1_Click);
+            Annulerbut1 = NewButton(Annulerbut1_Click);
+            Validation1Grp = AddItems(new RibbonGroup(), Validerbut1, Annulerbut1);
+            PatientTab = AddItems(new RibbonTab(), GestionPatGrp, Validation1Grp);
+            
+            // Onglet examen
+            NouvExambt = NewButton(NouvExambt_Click);
+            ModifExambt = NewButton(ModifExambt_Click);
+            supprExambt = NewButton(supprExambt_Click);
+            GestionExamGrp = AddItems(new RibbonGroup(), NouvExambt, ModifExambt, supprExambt);
+            Validerbut2 = NewButton(Validerbut2_Click);
+            Annulerbut2 = NewButton(Annulerbut2_Click);
+            Validation2Grp = AddItems(new RibbonGroup(), Validerbut2, Annulerbut2);
+            ExamenTab = AddItems(new RibbonTab(), GestionExamGrp, Validation2Grp);
+            
+            // Onglet mesure
+            fond_connectbut = new ImageBrush();
+            connecter_but = NewButton(connecter_but_Click);
+            connecter_but.Background = fond_connectbut;
+            fond_connectbut2 = new ImageBrush();
+            connecter_but2 = NewButton(connecter_but2_Click);
+            connecter_but2.Background = fond_connectbut2;
+            connecttestbut = NewButton(connecttestbut_Click);
+            var connexionGroup = AddItems(new RibbonGroup(), connecter_but, connecter_but2, connecttestbut);
+            
+            var commandeCategory = new RibbonGalleryCategory();
+            for (int i = 0; i < 27; i++) {
+                var commandeItem = new RibbonGalleryItem();
+                commandeItem.Selected += RibbonGalleryItem_Selected;
+                commandeCategory.Items.Add(commandeItem);
+            }
+            menucommande = AddItems(new RibbonComboBox(), AddItems(new RibbonGallery(), commandeCategory));
+            parametre1 = new RibbonTextBox();
+            parametre1.TextChanged += parametre1_TextChanged;
+            Gobut = NewButton(Gobut_Click);
+            Gobut2 = NewButton(Gobut2_Click);
+            numwinshoecbox = new RibbonGallery();
+            num_winshoe = AddItems(new RibbonComboBox(), numwinshoecbox);
+            parametre2 = new RibbonTextBox();
+            parametre2.TextChanged += parametre2_TextChanged;
+            tpsreelchekbox = NewCheckBox(tpsreelchekbox_Click);
+            multisynch = NewButton(multisynch_Click);
+            Stopbut = NewButton(Stopbut_Click);
+            Stopbut2 = NewButton(Stopbut2_Click);
+            traitement = NewButton(traitement_Click);
+            traitprogressbar = new ProgressBar();
+            traitement2 = NewButton(traitement2_Click);
+            traitprogressbar2 = new ProgressBar();
+            effacebufferbut = NewPlainButton(effacebufferbut_Click);
+            nbtramelabel = new Label();
+            nbtramelabel2 = new Label();
+            var commandeGroup = AddItems(new RibbonGroup(),
+                menucommande, parametre1, Gobut, Gobut2, num_winshoe, parametre2, tpsreelchekbox,
+                multisynch, Stopbut, Stopbut2, traitement, traitprogressbar, traitement2,
+                traitprogressbar2, effacebufferbut, nbtramelabel, nbtramelabel2);
+            
+            onlinebut = NewButton(onlinebut_Click);
+            offlinebut = NewButton(offlinebut_Click);
+            goonline = AddItems(NewSplitButton(onlinebut_Click), onlinebut, offlinebut);
+            StopGal = NewButton(StopGal_Click);
+            actiongroup = AddItems(new RibbonGroup(), goonline, StopGal);
+            
+            assisttelech = NewButton(assisttelech_Click);
+            fond_assistconnectbut = new ImageBrush();
+            assistconnect = NewButton(assistconnect_Click);
+            assistconnect.Background = fond_assistconnectbut;
+            assistconnexgroup = AddItems(new RibbonGroup(), assisttelech, assistconnect);
+            
+            this.Video = NewButton(Video_Click);
+            video_capture = AddItems(new RibbonGroup(), this.Video);
+            MesureTab = AddItems(new RibbonTab(),
+                connexionGroup, commandeGroup, actiongroup, assistconnexgroup, video_capture);
+            
+            // Onglet analyse
+            ouvparbdd = NewButton(ouvparbdd_Click);
+            var importSplit = AddItems(NewSplitButton(importcsv_Click),
+                NewButton(importcsv_Click), NewButton(Inclurebdd_Click), NewButton(exportcsv_Click));
+            traitementandroid = NewButton(traitementandroid_Click);
+            assisttelechandroid = NewButton(telechandroid_Click);
+            var androidSplit = AddItems(NewSplitButton(traitementandroid_Click),
+                traitementandroid, NewButton(Inclurebdd_Click), assisttelechandroid);
+            ajoutrapport = NewButton(ajoutrapport_Click);
+            var fichierGroup = AddItems(new RibbonGroup(), ouvparbdd, importSplit, androidSplit, ajoutrapport);
+            
+            rogner = NewButton(rogner_Click);
+            detectpas = NewButton(detectpas_Click);
+            W_1 = NewCheckBox(checkvoies_Click);
+            W_2 = NewCheckBox(checkvoies_Click);
+            W_3 = NewCheckBox(checkvoies_Click);
+            W_4 = NewCheckBox(checkvoies_Click);
+            W_5 = NewCheckBox(checkvoies_Click);
+            W_6 = NewCheckBox(checkvoies_Click);
+            W_7 = NewCheckBox(checkvoies_Click);
+            W_8 = NewCheckBox(checkvoies_Click);
+            W_9 = NewCheckBox(checkvoies_Click);
+            W_10 = NewCheckBox(checkvoies_Click);
+            W_11 = NewCheckBox(checkvoies_Click);
+            W_12 = NewCheckBox(checkvoies_Click);
+            W_13 = NewCheckBox(checkvoies_Click);
+            W_14 = NewCheckBox(checkvoies_Click);
+            W_15 = NewCheckBox(checkvoies_Click);
+            W_16 = NewCheckBox(checkvoies_Click);
+            W_17 = NewCheckBox(checkvoies_Click);
+            W_18 = NewCheckBox(checkvoies_Click);
+            deselectvoiesbut = NewButton(deselectvoiesbut_Click);
+            voiesselectpanel = AddItems(NewSplitButton(voiesselectpanel_Click),
+                W_1, W_2, W_3, W_4, W_5, W_6, W_7, W_8, W_9, W_10, W_11, W_12, W_13, W_14, W_15, W_16,
+                W_17, W_18, deselectvoiesbut);
+            zoomauto = NewButton(zoomauto_Click);
+            Yauto = NewButton(Yauto_Click);
+            var traitementGroup = AddItems(new RibbonGroup(), rogner, detectpas, voiesselectpanel, zoomauto, Yauto);
+            
+            bary3Denable = new RibbonCheckBox();
+            graph2dcheck = NewRibbonCheckBox(graphcheck_Click);
+            graph3dcheck = NewRibbonCheckBox(graphcheck_Click);
+            Centrepresscheck = NewRibbonCheckBox(Centrepresscheck_Click);
+            var affichageGroup = AddItems(new RibbonGroup(), bary3Denable, graph2dcheck, graph3dcheck, Centrepresscheck);
+            
+            button1 = NewPlainButton(button1_Click);
+            button2 = NewPlainButton(button2_Click);
+            synchrobut = NewButton(synchrobut_Click);
+            passebasbut2 = NewPlainButton(passebasbut2_Click);
+            filtretypecombbox = new RibbonComboBox();
+            voie = new TextBox();
+            coeffiltre = new TextBox();
+            var filtreGroup = AddItems(new RibbonGroup(),
+                button1, button2, synchrobut, passebasbut2, filtretypecombbox, voie, coeffiltre);
+            
+            playbut = NewButton(playbut_Click);
+            Pausebut = NewButton(Pausebut_Click);
+            imageprecbut = NewButton(imageprecbut_Click);
+            imagesuivbut = NewButton(imagesuivbut_Click);
+            vitesselecture = new Slider();
+            vitesselecture.ValueChanged += vitesselecture_ValueChanged;
+            vitlectlbl = new Run();
+            var lectureGroup = AddItems(new RibbonGroup(),
+                playbut, Pausebut, imageprecbut, imagesuivbut, vitesselecture, new TextBlock(vitlectlbl));
+            
+            tempstrait = NewButton(tempstrait_Click);
+            maxpression = NewButton(maxpression_Click);
+            moyennepression = NewButton(moyennepression_Click);
+            moyenneparcapt = NewButton(moyenneparcapt_Click);
+            pulse = NewButton(Impulse_Click);
+            presssplitbut = AddItems(new RibbonSplitButton(), maxpression, moyennepression, moyenneparcapt, pulse);
+            Barysplitbut = AddItems(NewSplitButton(cdep_Click),
+                NewButton(cdep_Click), NewButton(Xftemps_Click), NewButton(Yftemps_Click));
+            papillon = NewButton(papillon_Click);
+            var resultatGroup = AddItems(new RibbonGroup(), tempstrait, presssplitbut, Barysplitbut, papillon);
+            
+            ouvrvideo = NewButton(ouvrvideo_Click);
+            videoenable = new RibbonCheckBox();
+            videocontrole = new RibbonCheckBox();
+            synchronisation = NewButton(synchronisation_Click);
+            var videoGroup = AddItems(new RibbonGroup(), ouvrvideo, videoenable, videocontrole, synchronisation);
+            AnalyseTab = AddItems(new RibbonTab(),
+                fichierGroup, traitementGroup, affichageGroup, filtreGroup, lectureGroup, resultatGroup, videoGroup);
+            
+            // Onglet comparaison
+            ouverturemultiple = NewButton(ouverturemultiple_Click);
+            ajoutrapportcomp = NewButton(ajoutrapportcomp_Click);
+            var fichierCompGroup = AddItems(new RibbonGroup(), ouverturemultiple, ajoutrapportcomp);
+            
+            rogner2 = NewButton(rogner_Click);
+            multimodecheckbx = NewRibbonCheckBox(multimodecheckbx_Click);
+            deselectvoiesbut2 = NewButton(deselectvoiesbut_Click);
+            zoomauto2 = NewButton(zoomauto_Click);
+            Yauto2 = NewButton(Yauto_Click);
+            var traitementCompGroup = AddItems(new RibbonGroup(),
+                rogner2, multimodecheckbx, deselectvoiesbut2, zoomauto2, Yauto2);
+            
+            playbutcomp = NewButton(playbutcomp_Click);
+            Pausebutcomp = NewButton(Pausebut_Click);
+            vitesselecturecomp = new Slider();
+            vitesselecturecomp.ValueChanged += vitesselecturecomp_ValueChanged;
+            vitlectlblcomp = new Run();
+            var lectureCompGroup = AddItems(new RibbonGroup(),
+                playbutcomp, Pausebutcomp, vitesselecturecomp, new TextBlock(vitlectlblcomp));
+            
+            tempstraitcomp = NewButton(tempstraitcomp_Click);
+            moyennepressioncom = NewButton(moyennepressioncom_Click);
+            moyenneparcaptcomp = NewButton(moyenneparcaptcomp_Click);
+            impulsepulsecomp = NewButton(impulsepulsecomp_Click);
+            moyenpresssplitbutcomp = AddItems(NewSplitButton(moyennepressioncom_Click),
+                moyennepressioncom, moyenneparcaptcomp, impulsepulsecomp);
+            papilloncomp = NewButton(papilloncomp_Click);
+            var resultatCompGroup = AddItems(new RibbonGroup(), tempstraitcomp, moyenpresssplitbutcomp, papilloncomp);
+            comparaisonTab = AddItems(new RibbonTab(),
+                fichierCompGroup, traitementCompGroup, lectureCompGroup, resultatCompGroup);
+            
+            // Onglet rapport
+            imprim = NewButton(imprim_Click);
+            ajoutrapexam = NewButton(ajoutrapexam_Click);
+            supprimpression = NewButton(supprimpression_Click);
+            ajoutcommentimpress = NewButton(ajoutcommentimpress_Click);
+            RaportTab = AddItems(new RibbonTab(),
+                AddItems(new RibbonGroup(), imprim, ajoutrapexam, supprimpression, ajoutcommentimpress));
+            
+            AddItems(ribbon1, PatientTab, ExamenTab, MesureTab, AnalyseTab, comparaisonTab, RaportTab);
+            
+            // Zone de contenu
+            contentcontrolgal = new ContentControl();
+            
+            // Barre d'etat
+            StatusLabel1 = new Label();
+            
+            progress = new Label();
+            progressanalyse = new ProgressBar();
+            progressanalyse2 = new ProgressBar();
+            analysegrid = new Grid();
+            analysegrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            analysegrid.ColumnDefinitions.Add(new ColumnDefinition());
+            analysegrid.ColumnDefinitions.Add(new ColumnDefinition());
+            Grid.SetColumn(progressanalyse, 1);
+            Grid.SetColumn(progressanalyse2, 2);
+            analysegrid.Children.Add(progress);
+            analysegrid.Children.Add(progressanalyse);
+            analysegrid.Children.Add(progressanalyse2);
+            
+            minitemps = new Rectangle();
+            borddroit = new Image();
+            bordgauche = new Image();
+            laminiature = new Grid();
+            laminiature.Children.Add(minitemps);
+            laminiature.Children.Add(borddroit);
+            laminiature.Children.Add(bordgauche);
+            
+            Batt1 = new Image();
+            batterielevellabel = new Label();
+            battlevprogressbar = new ProgressBar();
+            Batt2 = new Image();
+            batterielevellabel2 = new Label();
+            battlevprogressbar2 = new ProgressBar();
+            
+            var statusPanel = new StackPanel { Orientation = Orientation.Horizontal };
+            statusPanel.Children.Add(StatusLabel1);
+            statusPanel.Children.Add(analysegrid);
+            statusPanel.Children.Add(laminiature);
+            statusPanel.Children.Add(Batt1);
+            statusPanel.Children.Add(batterielevellabel);
+            statusPanel.Children.Add(battlevprogressbar);
+            statusPanel.Children.Add(Batt2);
+            statusPanel.Children.Add(batterielevellabel2);
+            statusPanel.Children.Add(battlevprogressbar2);
+            
+            var root = new Grid();
+            root.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            root.RowDefinitions.Add(new RowDefinition());
+            root.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            Grid.SetRow(ribbon1, 0);
+            Grid.SetRow(contentcontrolgal, 1);
+            Grid.SetRow(statusPanel, 2);
+            root.Children.Add(ribbon1);
+            root.Children.Add(contentcontrolgal);
+            root.Children.Add(statusPanel);
+            
+            Content = root;
+        }
+        
+        private static T AddItems<T>(T control, params object[] items) where T : ItemsControl {
+            foreach (object item in items) {
+                control.Items.Add(item);
+            }
+            return control;
+        }
+        
+        private static RibbonButton NewButton(RoutedEventHandler click) {
+            var button = new RibbonButton();
+            button.Click += click;
+            return button;
+        }
+        
+        private static RibbonApplicationMenuItem NewMenuItem(RoutedEventHandler click) {
+            var menuItem = new RibbonApplicationMenuItem();
+            menuItem.Click += click;
+            return menuItem;
+        }
+        
+        private static RibbonSplitButton NewSplitButton(RoutedEventHandler click) {
+            var splitButton = new RibbonSplitButton();
+            splitButton.Click += click;
+            return splitButton;
+        }
+        
+        private static RibbonCheckBox NewRibbonCheckBox(RoutedEventHandler click) {
+            var checkBox = new RibbonCheckBox();
+            checkBox.Click += click;
+            return checkBox;
+        }
+        
+        private static CheckBox NewCheckBox(RoutedEventHandler click) {
+            var checkBox = new CheckBox();
+            checkBox.Click += click;
+            return checkBox;
+        }
+        
+        private static Button NewPlainButton(RoutedEventHandler click) {
+            var button = new Button();
+            button.Click += click;
+            return button;
+        }
+    }
+}

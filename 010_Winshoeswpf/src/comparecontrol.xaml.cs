@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Winshoes_wpf.representations;
+using Winshoes_wpf.Droites_Representations;
+using System.Windows;
+using System.Windows.Media.Animation;
+using System.Net.Mail;
+
+
+namespace Winshoes_wpf
+{
+	public partial class comparecontrol : UserControl
+	{
+		public comparecontrol()
+		{
+			// No data context is set here, so bindings inherit the parent's.
+			InitializeComponent();
+		}
+	}
+}
