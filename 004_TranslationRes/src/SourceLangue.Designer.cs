@@ -910,6 +910,12 @@ namespace TranslationRes {
             }
         }
         
+        public static string forcepascal {
+            get {
+                return ResourceManager.GetString("forcepascal", resourceCulture);
+            }
+        }
+        
         public static string forcepsi {
             get {
                 return ResourceManager.GetString("forcepsi", resourceCulture);

@@ -31,8 +31,6 @@ using ChartVisifireUtility;
 using Visifire.Charts;
 using System.Windows.Media.Media3D;
 using System.Data.Entity.Validation;
-using AForge.Video.DirectShow;
-using AForge.Video;
 using System.Data.Entity;
 using Ionic.Zip;
 using System.Xml.Serialization;
@@ -271,7 +269,7 @@ namespace Winshoes_wpf
                             }
                             else
                             {
-                                MessageBox.Show(lemanagerderesources.GetString("pasfichiersele"), lemanagerderesources.GetString("importwinpod"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                                MessageBox.Show(lemanagerderesources.GetString("pasfichselect"), lemanagerderesources.GetString("importwinpod"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
                                 return;
                             }
                         }
@@ -534,14 +532,14 @@ namespace Winshoes_wpf
             Langueschange languef = new Langueschange();
             languef.ShowDialog();
 
-            contentfonctiontab((Microsoft.Windows.Controls.Ribbon.RibbonTab)ribbon1.SelectedItem);
+            contentfonctiontab((System.Windows.Controls.Ribbon.RibbonTab)ribbon1.SelectedItem);
         }
         
         #endregion
         #region ribbon
         private void ribbon1_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            Microsoft.Windows.Controls.Ribbon.Ribbon r = sender as Microsoft.Windows.Controls.Ribbon.Ribbon;
+            System.Windows.Controls.Ribbon.Ribbon r = sender as System.Windows.Controls.Ribbon.Ribbon;
             if (r != null)
             {
                 r.IsMinimized = false;
