@@ -3,14 +3,14 @@ namespace ZalvaNex
     using System.Data.Entity;
     using System.Data.Entity.Infrastructure;
     
-    public class PelderadatabaseEntities1 : DbContext
+    public class WinshoedatabaseEntities1 : DbContext
     {
         /// <summary>
-        /// The connection string entry named PelderadatabaseEntities1 must exist in the
+        /// The connection string entry named WinshoedatabaseEntities1 must exist in the
         /// application's config file.
         /// </summary>
-        public PelderadatabaseEntities1()
-            : base("name=PelderadatabaseEntities1")
+        public WinshoedatabaseEntities1()
+            : base("name=WinshoedatabaseEntities1")
         {
         }
     

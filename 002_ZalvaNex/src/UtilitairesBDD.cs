@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Windows;
-using System.Data.EntityClient;
+using System.Data.Entity.Core.EntityClient;
 using System.Configuration;
 
 
@@ -73,7 +73,9 @@ string configConnectionStringName = "")
                                               .ConnectionStrings.ConnectionStrings[configConnectionStringName].ConnectionString;
                 var csb = new EntityConnectionStringBuilder(efString);
 
-                var scsb = new SqlConnectionStringBuilder(csb.ProviderConnectionString);
+                // EF's store connection is System.Data.SqlClient, which refuses the keywords
+                // Microsoft.Data.SqlClient's builder writes (Multiple Active Result Sets).
+                var scsb = new System.Data.SqlClient.SqlConnectionStringBuilder(csb.ProviderConnectionString);
 
                 if (!string.IsNullOrEmpty(initialCatalog)) //set target catalog if set
                     scsb.InitialCatalog = initialCatalog;
