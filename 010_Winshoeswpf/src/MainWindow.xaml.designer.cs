@@ -4,7 +4,7 @@ namespace Winshoes_wpf {
     using System.Windows.Documents;
     using System.Windows.Media;
     using System.Windows.Shapes;
-    using Microsoft.Windows.Controls.Ribbon;
+    using System.Windows.Controls.Ribbon;
     
     
     /// <summary>
@@ -12,103 +12,103 @@ namespace Winshoes_wpf {
     /// </summary>
     public partial class MainWinshoe : System.Windows.Window {
         
-        internal Microsoft.Windows.Controls.Ribbon.Ribbon ribbon1;
+        internal System.Windows.Controls.Ribbon.Ribbon ribbon1;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem Comparabut;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem Comparabut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem languebut;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem languebut;
         
         internal System.Windows.Controls.ComboBox typeunitecbox;
         
         internal System.Windows.Controls.TextBox valmax3Dtxtbxmainwds;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton visu3Dbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton visu3Dbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton visupressbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton visupressbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem paraconstbut;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem paraconstbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem syncwinpodchck;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem syncwinpodchck;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem exportBddbut;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem exportBddbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem RestaurBddbut;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem RestaurBddbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem parapraticien;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem parapraticien;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonApplicationMenuItem quitapplbut;
+        internal System.Windows.Controls.Ribbon.RibbonApplicationMenuItem quitapplbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTab PatientTab;
+        internal System.Windows.Controls.Ribbon.RibbonTab PatientTab;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup GestionPatGrp;
+        internal System.Windows.Controls.Ribbon.RibbonGroup GestionPatGrp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton NouvPatbt;
+        internal System.Windows.Controls.Ribbon.RibbonButton NouvPatbt;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ModifPatientbt;
+        internal System.Windows.Controls.Ribbon.RibbonButton ModifPatientbt;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton supprPatientbt;
+        internal System.Windows.Controls.Ribbon.RibbonButton supprPatientbt;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup Validation1Grp;
+        internal System.Windows.Controls.Ribbon.RibbonGroup Validation1Grp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Validerbut1;
+        internal System.Windows.Controls.Ribbon.RibbonButton Validerbut1;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Annulerbut1;
+        internal System.Windows.Controls.Ribbon.RibbonButton Annulerbut1;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTab ExamenTab;
+        internal System.Windows.Controls.Ribbon.RibbonTab ExamenTab;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup GestionExamGrp;
+        internal System.Windows.Controls.Ribbon.RibbonGroup GestionExamGrp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton NouvExambt;
+        internal System.Windows.Controls.Ribbon.RibbonButton NouvExambt;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ModifExambt;
+        internal System.Windows.Controls.Ribbon.RibbonButton ModifExambt;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton supprExambt;
+        internal System.Windows.Controls.Ribbon.RibbonButton supprExambt;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup Validation2Grp;
+        internal System.Windows.Controls.Ribbon.RibbonGroup Validation2Grp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Validerbut2;
+        internal System.Windows.Controls.Ribbon.RibbonButton Validerbut2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Annulerbut2;
+        internal System.Windows.Controls.Ribbon.RibbonButton Annulerbut2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTab MesureTab;
+        internal System.Windows.Controls.Ribbon.RibbonTab MesureTab;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton connecter_but;
+        internal System.Windows.Controls.Ribbon.RibbonButton connecter_but;
         
         internal System.Windows.Media.ImageBrush fond_connectbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton connecter_but2;
+        internal System.Windows.Controls.Ribbon.RibbonButton connecter_but2;
         
         internal System.Windows.Media.ImageBrush fond_connectbut2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton connecttestbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton connecttestbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonComboBox menucommande;
+        internal System.Windows.Controls.Ribbon.RibbonComboBox menucommande;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTextBox parametre1;
+        internal System.Windows.Controls.Ribbon.RibbonTextBox parametre1;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Gobut;
+        internal System.Windows.Controls.Ribbon.RibbonButton Gobut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Gobut2;
+        internal System.Windows.Controls.Ribbon.RibbonButton Gobut2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonComboBox num_winshoe;
+        internal System.Windows.Controls.Ribbon.RibbonComboBox num_winshoe;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGallery numwinshoecbox;
+        internal System.Windows.Controls.Ribbon.RibbonGallery numwinshoecbox;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTextBox parametre2;
+        internal System.Windows.Controls.Ribbon.RibbonTextBox parametre2;
         
         internal System.Windows.Controls.CheckBox tpsreelchekbox;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton multisynch;
+        internal System.Windows.Controls.Ribbon.RibbonButton multisynch;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Stopbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton Stopbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Stopbut2;
+        internal System.Windows.Controls.Ribbon.RibbonButton Stopbut2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton traitement;
+        internal System.Windows.Controls.Ribbon.RibbonButton traitement;
         
         internal System.Windows.Controls.ProgressBar traitprogressbar;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton traitement2;
+        internal System.Windows.Controls.Ribbon.RibbonButton traitement2;
         
         internal System.Windows.Controls.ProgressBar traitprogressbar2;
         
@@ -118,43 +118,43 @@ namespace Winshoes_wpf {
         
         internal System.Windows.Controls.Label nbtramelabel2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup actiongroup;
+        internal System.Windows.Controls.Ribbon.RibbonGroup actiongroup;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton goonline;
+        internal System.Windows.Controls.Ribbon.RibbonSplitButton goonline;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton onlinebut;
+        internal System.Windows.Controls.Ribbon.RibbonButton onlinebut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton offlinebut;
+        internal System.Windows.Controls.Ribbon.RibbonButton offlinebut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton StopGal;
+        internal System.Windows.Controls.Ribbon.RibbonButton StopGal;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup assistconnexgroup;
+        internal System.Windows.Controls.Ribbon.RibbonGroup assistconnexgroup;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton assisttelech;
+        internal System.Windows.Controls.Ribbon.RibbonButton assisttelech;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton assistconnect;
+        internal System.Windows.Controls.Ribbon.RibbonButton assistconnect;
         
         internal System.Windows.Media.ImageBrush fond_assistconnectbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonGroup video_capture;
+        internal System.Windows.Controls.Ribbon.RibbonGroup video_capture;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Video;
+        internal System.Windows.Controls.Ribbon.RibbonButton Video;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTab AnalyseTab;
+        internal System.Windows.Controls.Ribbon.RibbonTab AnalyseTab;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ouvparbdd;
+        internal System.Windows.Controls.Ribbon.RibbonButton ouvparbdd;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton traitementandroid;
+        internal System.Windows.Controls.Ribbon.RibbonButton traitementandroid;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton assisttelechandroid;
+        internal System.Windows.Controls.Ribbon.RibbonButton assisttelechandroid;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutrapport;
+        internal System.Windows.Controls.Ribbon.RibbonButton ajoutrapport;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton rogner;
+        internal System.Windows.Controls.Ribbon.RibbonButton rogner;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton detectpas;
+        internal System.Windows.Controls.Ribbon.RibbonButton detectpas;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton voiesselectpanel;
+        internal System.Windows.Controls.Ribbon.RibbonSplitButton voiesselectpanel;
         
         internal System.Windows.Controls.CheckBox W_1;
         
@@ -192,115 +192,115 @@ namespace Winshoes_wpf {
         
         internal System.Windows.Controls.CheckBox W_18;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton deselectvoiesbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton deselectvoiesbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton zoomauto;
+        internal System.Windows.Controls.Ribbon.RibbonButton zoomauto;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Yauto;
+        internal System.Windows.Controls.Ribbon.RibbonButton Yauto;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox bary3Denable;
+        internal System.Windows.Controls.Ribbon.RibbonCheckBox bary3Denable;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox graph2dcheck;
+        internal System.Windows.Controls.Ribbon.RibbonCheckBox graph2dcheck;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox graph3dcheck;
+        internal System.Windows.Controls.Ribbon.RibbonCheckBox graph3dcheck;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox Centrepresscheck;
+        internal System.Windows.Controls.Ribbon.RibbonCheckBox Centrepresscheck;
         
         internal System.Windows.Controls.Button button1;
         
         internal System.Windows.Controls.Button button2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton synchrobut;
+        internal System.Windows.Controls.Ribbon.RibbonButton synchrobut;
         
         internal System.Windows.Controls.Button passebasbut2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonComboBox filtretypecombbox;
+        internal System.Windows.Controls.Ribbon.RibbonComboBox filtretypecombbox;
         
         internal System.Windows.Controls.TextBox voie;
         
         internal System.Windows.Controls.TextBox coeffiltre;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton playbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton playbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Pausebut;
+        internal System.Windows.Controls.Ribbon.RibbonButton Pausebut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton imageprecbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton imageprecbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton imagesuivbut;
+        internal System.Windows.Controls.Ribbon.RibbonButton imagesuivbut;
         
         internal System.Windows.Controls.Slider vitesselecture;
         
         internal System.Windows.Documents.Run vitlectlbl;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton tempstrait;
+        internal System.Windows.Controls.Ribbon.RibbonButton tempstrait;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton presssplitbut;
+        internal System.Windows.Controls.Ribbon.RibbonSplitButton presssplitbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton maxpression;
+        internal System.Windows.Controls.Ribbon.RibbonButton maxpression;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyennepression;
+        internal System.Windows.Controls.Ribbon.RibbonButton moyennepression;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyenneparcapt;
+        internal System.Windows.Controls.Ribbon.RibbonButton moyenneparcapt;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton pulse;
+        internal System.Windows.Controls.Ribbon.RibbonButton pulse;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton Barysplitbut;
+        internal System.Windows.Controls.Ribbon.RibbonSplitButton Barysplitbut;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton papillon;
+        internal System.Windows.Controls.Ribbon.RibbonButton papillon;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ouvrvideo;
+        internal System.Windows.Controls.Ribbon.RibbonButton ouvrvideo;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox videoenable;
+        internal System.Windows.Controls.Ribbon.RibbonCheckBox videoenable;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox videocontrole;
+        internal System.Windows.Controls.Ribbon.RibbonCheckBox videocontrole;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton synchronisation;
+        internal System.Windows.Controls.Ribbon.RibbonButton synchronisation;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTab comparaisonTab;
+        internal System.Windows.Controls.Ribbon.RibbonTab comparaisonTab;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ouverturemultiple;
+        internal System.Windows.Controls.Ribbon.RibbonButton ouverturemultiple;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutrapportcomp;
+        internal System.Windows.Controls.Ribbon.RibbonButton ajoutrapportcomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton rogner2;
+        internal System.Windows.Controls.Ribbon.RibbonButton rogner2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonCheckBox multimodecheckbx;
+        internal System.Windows.Controls.Ribbon.RibbonCheckBox multimodecheckbx;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton deselectvoiesbut2;
+        internal System.Windows.Controls.Ribbon.RibbonButton deselectvoiesbut2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton zoomauto2;
+        internal System.Windows.Controls.Ribbon.RibbonButton zoomauto2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Yauto2;
+        internal System.Windows.Controls.Ribbon.RibbonButton Yauto2;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton playbutcomp;
+        internal System.Windows.Controls.Ribbon.RibbonButton playbutcomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton Pausebutcomp;
+        internal System.Windows.Controls.Ribbon.RibbonButton Pausebutcomp;
         
         internal System.Windows.Controls.Slider vitesselecturecomp;
         
         internal System.Windows.Documents.Run vitlectlblcomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton tempstraitcomp;
+        internal System.Windows.Controls.Ribbon.RibbonButton tempstraitcomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton moyenpresssplitbutcomp;
+        internal System.Windows.Controls.Ribbon.RibbonSplitButton moyenpresssplitbutcomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyennepressioncom;
+        internal System.Windows.Controls.Ribbon.RibbonButton moyennepressioncom;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton moyenneparcaptcomp;
+        internal System.Windows.Controls.Ribbon.RibbonButton moyenneparcaptcomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton impulsepulsecomp;
+        internal System.Windows.Controls.Ribbon.RibbonButton impulsepulsecomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton papilloncomp;
+        internal System.Windows.Controls.Ribbon.RibbonButton papilloncomp;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonTab RaportTab;
+        internal System.Windows.Controls.Ribbon.RibbonTab RaportTab;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton imprim;
+        internal System.Windows.Controls.Ribbon.RibbonButton imprim;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutrapexam;
+        internal System.Windows.Controls.Ribbon.RibbonButton ajoutrapexam;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton supprimpression;
+        internal System.Windows.Controls.Ribbon.RibbonButton supprimpression;
         
-        internal Microsoft.Windows.Controls.Ribbon.RibbonButton ajoutcommentimpress;
+        internal System.Windows.Controls.Ribbon.RibbonButton ajoutcommentimpress;
         
         internal System.Windows.Controls.ContentControl contentcontrolgal;
         
@@ -345,7 +345,7 @@ namespace Winshoes_wpf {
             KeyDown += Window_KeyDown;
             
             // Ruban
-            ribbon1 = new Microsoft.Windows.Controls.Ribbon.Ribbon();
+            ribbon1 = new System.Windows.Controls.Ribbon.Ribbon();
             ribbon1.SelectionChanged += ribbon1_SelectionChanged;
             ribbon1.SizeChanged += ribbon1_SizeChanged;
             

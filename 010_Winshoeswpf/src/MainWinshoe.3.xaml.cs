@@ -15,7 +15,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 
 
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using System.Timers;
 using ZalvaNex;
 using BDD_winshoeV2;

@@ -25,7 +25,6 @@ using ZalvaNex;
 using Winshoes_WPF.Analyses;
 using WritableBitmapPatched;
 using WpfAnimatedGif;
-using ManagedWifi;
 using Winshoes_WPF.Analyses.AnalyseParCapteurGeneralViewModel;
 
 

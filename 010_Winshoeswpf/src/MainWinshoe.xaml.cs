@@ -88,20 +88,20 @@ namespace Winshoes_wpf
         {
 			// change text for tooltip in context menu, doesn't contain translation embeded in xaml file
 
-			System.Reflection.FieldInfo c = typeof(global::Microsoft.Windows.Controls.Ribbon.RibbonContextMenu).GetField("AddToQATText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			System.Reflection.FieldInfo c = typeof(global::System.Windows.Controls.Ribbon.RibbonContextMenu).GetField("AddToQATText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 			// These are private static fields of the ribbon library, set by reflection before any
 			// ribbon is built so the context menu shows French text; if a field is not found,
 			// GetField returns null and SetValue throws.
 			c.SetValue(null, "Ajouter une barre d'accès rapide");
-			c = typeof(global::Microsoft.Windows.Controls.Ribbon.RibbonContextMenu).GetField("RemoveFromQATText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			c = typeof(global::System.Windows.Controls.Ribbon.RibbonContextMenu).GetField("RemoveFromQATText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 			c.SetValue(null, "Retirer la barre d'accès rapide");
-			c = typeof(global::Microsoft.Windows.Controls.Ribbon.RibbonContextMenu).GetField("ShowQATAboveText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			c = typeof(global::System.Windows.Controls.Ribbon.RibbonContextMenu).GetField("ShowQATAboveText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 			c.SetValue(null, "Barre d'accès rapide au dessus");
-			c = typeof(global::Microsoft.Windows.Controls.Ribbon.RibbonContextMenu).GetField("ShowQATBelowText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			c = typeof(global::System.Windows.Controls.Ribbon.RibbonContextMenu).GetField("ShowQATBelowText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 			c.SetValue(null, "Barre d'accès rapide au dessous");
-			c = typeof(global::Microsoft.Windows.Controls.Ribbon.RibbonContextMenu).GetField("MaximizeTheRibbonText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			c = typeof(global::System.Windows.Controls.Ribbon.RibbonContextMenu).GetField("MaximizeTheRibbonText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 			c.SetValue(null, "Maximiser le ruban");
-			c = typeof(global::Microsoft.Windows.Controls.Ribbon.RibbonContextMenu).GetField("MinimizeTheRibbonText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			c = typeof(global::System.Windows.Controls.Ribbon.RibbonContextMenu).GetField("MinimizeTheRibbonText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 			c.SetValue(null, "Minimiser le ruban");
 
 

@@ -1,7 +1,5 @@
 using AforgeVideoWrapper;
-using AndroidLib;
 using Nsemelle_base;
-using PresentationControls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
