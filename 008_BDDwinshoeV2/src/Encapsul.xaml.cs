@@ -673,10 +673,10 @@ namespace BDD_winshoeV2
 
     private void wpod_Click(object sender, RoutedEventArgs e)
     {
-      QuelleAdressWinpod();
+      lencapsulVM.AddresseWinpod = QuelleAdressWinpod();
     }
 
-    private void QuelleAdressWinpod()
+    public static string QuelleAdressWinpod()
     {
       string wp2 = "";
 
@@ -691,7 +691,7 @@ namespace BDD_winshoeV2
         Key.Close();
       }
 
-      lencapsulVM.AddresseWinpod = wp2;
+      return wp2;
     }
 
     private void importerbut_Click(object sender, RoutedEventArgs e)
