@@ -67,6 +67,5 @@ namespace System.Windows.Media.Imaging
     }
 }
 
-// Espaces de noms importés par 010 sans rien y prendre.
+// Espace de noms importé par 010 sans rien y prendre.
 namespace WriteableBitmapEx { internal static class EspaceImporte { } }
-namespace WritableBitmapPatched { internal static class EspaceImporte { } }

@@ -18,10 +18,6 @@ using Infralution.Localization.Wpf;
 using Personnalisation;
 using Visifire.Charts;
 using ZendeRia;
-using Winshoes_wpf.Classes;
-using Winshoes_wpf.Enumerations;
-using Winshoes_wpf.Usercontrol_dossier;
-using Winshoes_wpf.ViewModels2;
 using WpfAnimatedGif;
 using Xceed.Wpf.AvalonDock;
 

@@ -19,12 +19,10 @@ using System.Windows.Controls.Ribbon;
 using System.Timers;
 using ZalvaNex;
 using BDD_winshoeV2;
-using BDD_winshoeV2.ViewModel;
 
 using TranslationRes;
 using GoproAssembly;
 using Personnalisation;
-using VideoCapture;
 
 namespace Winshoes_wpf
 {
@@ -385,11 +383,11 @@ namespace Winshoes_wpf
                         //préparer le dossier temporaire
 
 
-                        if (!Directory.Exists(Videocapture.DossierdelavideoTemp))
+                        if (!Directory.Exists(FonctionsCommunes.dossierVideotemp))
                         {
-                            Directory.CreateDirectory(Videocapture.DossierdelavideoTemp);
+                            Directory.CreateDirectory(FonctionsCommunes.dossierVideotemp);
                         }
-                        lafenregconcerne = System.IO.Path.Combine(Videocapture.DossierdelavideoTemp, @"WinshoeVidtemp.mp4");
+                        lafenregconcerne = System.IO.Path.Combine(FonctionsCommunes.dossierVideotemp, @"WinshoeVidtemp.mp4");
                         Goprowebclient = GoproLink.telecharg1fichier("http://10.5.5.9:8080/DCIM/100GOPRO/" + fichierdesiree, lafenregconcerne);
                         Goprowebclient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(Goprowebclient_DownloadFileCompleted);
                         Goprowebclient.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(Goprowebclient_DownloadProgressChanged);

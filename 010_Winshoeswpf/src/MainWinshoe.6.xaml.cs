@@ -22,10 +22,7 @@ using System.Windows.Threading;
 using Winshoes_wpf;
 using Winshoes_wpf.Properties;
 using ZalvaNex;
-using Winshoes_WPF.Analyses;
-using WritableBitmapPatched;
 using WpfAnimatedGif;
-using Winshoes_WPF.Analyses.AnalyseParCapteurGeneralViewModel;
 
 
 namespace Winshoes_wpf

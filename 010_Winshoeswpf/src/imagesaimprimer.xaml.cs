@@ -1,11 +1,8 @@
 using System.Windows.Controls;
-using Winshoes_wpf.representations;
-using Winshoes_wpf.Droites_Representations;
 using System.Windows;
 using System.Windows.Media.Animation;
 using System.Net.Mail;
 using WriteableBitmapEx;
-using Winshoes_wpf.Winshoe_representations;
 using Xceed.Wpf.AvalonDock.Controls;
 using Xceed.Wpf.AvalonDock;
 using Xceed.Wpf.AvalonDock.Layout;

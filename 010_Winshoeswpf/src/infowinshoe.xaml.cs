@@ -1,6 +1,4 @@
 using System.Windows.Controls;
-using Winshoes_wpf.representations;
-using Winshoes_wpf.Droites_Representations;
 using System.Windows;
 using System.Windows.Media.Animation;
 using System.Net.Mail;
