@@ -29,9 +29,9 @@ namespace BDD_winshoeV2
     private WinshoedatabaseEntities1 _contextEntity;
     public List<Int16[]> listedatabytetraite = new List<Int16[]>();
     private DataPointCollection[] lalisteparvoie = new DataPointCollection[18];
-    public  string utilisa = "sa";
+    public static string utilisa = "sa";
     public  string motdp = "<db-password>";
-    public  string Newmdp = "<new-db-password>";
+    public static string Newmdp = "<new-db-password>";
 
     #endregion
 
@@ -187,13 +187,12 @@ namespace BDD_winshoeV2
 
     }
 
-    // Méthode qui rend pour une trame les valeurs des 18 canaux
-    private Int16[] traiteunetramebinaireBdd(Byte[] latrame, int IndexDebut)
+    // Méthode qui rend pour une trame les valeurs des canaux (18 ici, 9 par semelle pour Winshoes_wpf)
+    public static Int16[] traiteunetramebinaireBdd(Byte[] latrame, int IndexDebut, int lenombredecanal = 18)
     {
       
-      Int16[] leenvtraite = new Int16[18];
+      Int16[] leenvtraite = new Int16[lenombredecanal];
 
-      Int16 lenombredecanal = 18;  // On sait qu'il y a 18 canaux
       int iret;
       Int16 tabshort = 0;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using ZalvaNex;
 using TranslationRes;
 using Personnalisation;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.IO;
 
 namespace BDD_winshoeV2

@@ -24,7 +24,7 @@ namespace BDD_winshoeV2
 
         public Splashinit()
         {
-            UtilitairesBDD.ChangeDatabase(Contextentity, null, null, encapsulinstance.utilisa, encapsulinstance.Newmdp, true, "WinshoedatabaseEntities1");
+            UtilitairesBDD.ChangeDatabase(Contextentity, null, null, Encapsul.utilisa, Encapsul.Newmdp, true, "WinshoedatabaseEntities1");
 
             InitializeComponent();
 
