@@ -11,7 +11,6 @@ using Microsoft.Win32;
 //code video
 using AforgeVideoWrapper;
 using System.Linq;
-using GestionSql;
 using System.IO;
 using System.Resources;
 using McVideoCapture;
@@ -20,7 +19,6 @@ using TranslationRes;
 using ChartVisifireUtility;
 using Ionic.Zip;
 using System.Xaml;
-using AustraliaGoProWifi;
 using Personnalisation;
 
 

@@ -16,7 +16,7 @@ using ZalvaNex;
 using System.Threading;
 using Utility_Class;
 using System.Data;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Ionic.Zip;
 using System.Timers;
 using System.Windows.Media.Media3D;
@@ -25,21 +25,15 @@ using System.ComponentModel;
 using System.Resources;
 using System.Runtime;
 using InitBdd_winshoe;
-using ReachFramework.Annotations;
 
 
-using GestionSql;
-using Tools = ZalvaNex.Tools;
-using GoPro;
 using System.Drawing;
-using AForge.Math;
 using Point = System.Windows.Point;
 using SUT.PrintEngine;
 using SUT.PrintEngine.Utils;
 using Personnalisation;
 
 
-using Farao.ThreeD.Printing;
 using BDD_winshoeV2;
 
 using win = Winshoes_wpf;

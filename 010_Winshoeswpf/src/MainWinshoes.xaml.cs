@@ -27,8 +27,7 @@ using Modegraph;
 using Personnalisation;
 
 
-using Affichages;
-using UtilityClass;
+using Utility_Class;
 
 using System.Windows.Input;
 using System.Windows.Threading;

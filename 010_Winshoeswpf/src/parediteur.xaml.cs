@@ -106,7 +106,7 @@ namespace Winshoes_wpf
 
     private void Button_Click_2(object sender, RoutedEventArgs e)
     {
-        var newmain = new GestionSql.MainWindow();
+        var newmain = new BDD_winshoeV2.Splashinit();
         newmain.Show();
     }
 

@@ -380,7 +380,7 @@ namespace Utility_Class
         /// <summary>
         /// Moyenne glissante deux fois, avec compensation des effets de bord
         /// </summary>
-        public static System.Array moymob2pass(System.Array datavoiesautre, int parametre)
+        public static System.Array moymob2pass(this System.Array datavoiesautre, int parametre)
         {
             if (datavoiesautre.Length > 0)
             {
@@ -458,7 +458,7 @@ namespace Utility_Class
             return datavoiesautre;
         }
 
-        public static double moyenne(Array data)
+        public static double moyenne(this Array data)
         {
             double lamoyenne = 0;
             for (int i = 0; i < data.Length; i++)
