@@ -115,14 +115,14 @@ namespace Winshoes_wpf
                             Varglobales.leswinshoesparenregistrements[i].legraph3D.suitsouris.Background = null;
                             if (Varglobales.bary3Denable)
                             {
-                                DataPoint lebarycentre = Varglobales.barycentrepression(Varglobales.leswinshoesparenregistrements[i], 1, numtrame, Settings.Default.seuil); //1 signifie dos
+                                DataPoint lebarycentre = Varglobales.barycentrepression(Varglobales.leswinshoesparenregistrements[i], 1, numtrameloc, Settings.Default.seuil); //1 signifie dos
                                 Varglobales.leswinshoesparenregistrements[i].actualisercentrepression(new Point((double)lebarycentre.XValue, lebarycentre.YValue), 1); //1 signifie dos
                                 Varglobales.leswinshoesparenregistrements[i].legraph3D.graphSurface.Barycanvas.Visibility = Visibility.Visible;
 
                                 //si pied on calcul et affiche aussi
                                 if (Varglobales.leswinshoesparenregistrements[i].legraph3D.graphSurface.ModeActuelLoc == "2P")
                                 {
-                                    lebarycentre = Varglobales.barycentrepression(Varglobales.leswinshoesparenregistrements[i], 2, numtrame, Settings.Default.seuil);
+                                    lebarycentre = Varglobales.barycentrepression(Varglobales.leswinshoesparenregistrements[i], 2, numtrameloc, Settings.Default.seuil);
                                     Varglobales.leswinshoesparenregistrements[i].actualisercentrepression(new Point((double)lebarycentre.XValue, lebarycentre.YValue), 2);
                                     Varglobales.leswinshoesparenregistrements[i].legraph3D.graphSurface.Barycanvas2.Visibility = Visibility.Visible;
                                 }
