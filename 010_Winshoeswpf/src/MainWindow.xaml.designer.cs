@@ -353,7 +353,8 @@ namespace Winshoes_wpf {
             Comparabut = NewMenuItem(Comparabut_Click);
             languebut = NewMenuItem(languebut_Click);
             typeunitecbox = new ComboBox();
-            typeunitecbox.SelectionChanged += typeunitecbox_SelectionChanged;
+            // Dans l'ordre de modifierletypedunite ; SelectionChanged est branche par Window_Loaded.
+            AddItems(typeunitecbox, "metrique", "imperial", "metriquesi");
             valmax3Dtxtbxmainwds = new TextBox();
             valmax3Dtxtbxmainwds.TextChanged += valmax3Dtxtbxmainwds_TextChanged;
             visu3Dbut = NewButton(visu3Dbut_Click);
@@ -362,6 +363,7 @@ namespace Winshoes_wpf {
                 typeunitecbox, valmax3Dtxtbxmainwds, visu3Dbut, visupressbut);
             paraconstbut = NewMenuItem(paraconstbut_Click);
             syncwinpodchck = NewMenuItem(syncwinpodchck_Click);
+            syncwinpodchck.IsCheckable = true;
             exportBddbut = NewMenuItem(exportBddbut_Click);
             RestaurBddbut = NewMenuItem(RestaurBddbut_Click);
             parapraticien = NewMenuItem(parapraticien_Click);
@@ -379,6 +381,7 @@ namespace Winshoes_wpf {
             Annulerbut1 = NewButton(Annulerbut1_Click);
             Validation1Grp = AddItems(new RibbonGroup(), Validerbut1, Annulerbut1);
             PatientTab = AddItems(new RibbonTab(), GestionPatGrp, Validation1Grp);
+            PatientTab.Tag = "0";
             
             // Onglet examen
             NouvExambt = NewButton(NouvExambt_Click);
@@ -389,20 +392,29 @@ namespace Winshoes_wpf {
             Annulerbut2 = NewButton(Annulerbut2_Click);
             Validation2Grp = AddItems(new RibbonGroup(), Validerbut2, Annulerbut2);
             ExamenTab = AddItems(new RibbonTab(), GestionExamGrp, Validation2Grp);
+            ExamenTab.Tag = "1";
             
             // Onglet mesure
             fond_connectbut = new ImageBrush();
             connecter_but = NewButton(connecter_but_Click);
+            connecter_but.Tag = "Connecter";
             connecter_but.Background = fond_connectbut;
             fond_connectbut2 = new ImageBrush();
             connecter_but2 = NewButton(connecter_but2_Click);
+            connecter_but2.Tag = "Connecter";
             connecter_but2.Background = fond_connectbut2;
             connecttestbut = NewButton(connecttestbut_Click);
             var connexionGroup = AddItems(new RibbonGroup(), connecter_but, connecter_but2, connecttestbut);
             
+            // Le Content de chaque element est la commande envoyee au boitier (RibbonGalleryItem_Selected).
+            string[] commandes = {
+                "tc_view", "tc_reset", "mac", "help", "go", "start_online", "run", "start_offline", "list",
+                "dir", "erase", "config", "status", "edit", "editb", "sync", "calibrate", "echo", "charger_on",
+                "charger_off", "timer", "tczero_on", "tczero_off", "sole", "soleb", "configsole", "statussole" };
             var commandeCategory = new RibbonGalleryCategory();
             for (int i = 0; i < 27; i++) {
                 var commandeItem = new RibbonGalleryItem();
+                commandeItem.Content = commandes[i];
                 commandeItem.Selected += RibbonGalleryItem_Selected;
                 commandeCategory.Items.Add(commandeItem);
             }
@@ -447,6 +459,7 @@ namespace Winshoes_wpf {
             video_capture = AddItems(new RibbonGroup(), this.Video);
             MesureTab = AddItems(new RibbonTab(),
                 connexionGroup, commandeGroup, actiongroup, assistconnexgroup, video_capture);
+            MesureTab.Tag = "2";
             
             // Onglet analyse
             ouvparbdd = NewButton(ouvparbdd_Click);
@@ -483,11 +496,16 @@ namespace Winshoes_wpf {
             voiesselectpanel = AddItems(NewSplitButton(voiesselectpanel_Click),
                 W_1, W_2, W_3, W_4, W_5, W_6, W_7, W_8, W_9, W_10, W_11, W_12, W_13, W_14, W_15, W_16,
                 W_17, W_18, deselectvoiesbut);
+            // graphaffichselection lit le numero de voie dans le nom : W_1 ... W_18.
+            for (int i = 0; i < 18; i++) {
+                ((CheckBox)voiesselectpanel.Items[i]).Name = "W_" + (i + 1);
+            }
             zoomauto = NewButton(zoomauto_Click);
             Yauto = NewButton(Yauto_Click);
             var traitementGroup = AddItems(new RibbonGroup(), rogner, detectpas, voiesselectpanel, zoomauto, Yauto);
             
             bary3Denable = new RibbonCheckBox();
+            bary3Denable.SetBinding(RibbonCheckBox.IsCheckedProperty, new System.Windows.Data.Binding("Bary3D") { Mode = System.Windows.Data.BindingMode.TwoWay });
             graph2dcheck = NewRibbonCheckBox(graphcheck_Click);
             graph3dcheck = NewRibbonCheckBox(graphcheck_Click);
             Centrepresscheck = NewRibbonCheckBox(Centrepresscheck_Click);
@@ -497,7 +515,11 @@ namespace Winshoes_wpf {
             button2 = NewPlainButton(button2_Click);
             synchrobut = NewButton(synchrobut_Click);
             passebasbut2 = NewPlainButton(passebasbut2_Click);
-            filtretypecombbox = new RibbonComboBox();
+            var filtreCategory = new RibbonGalleryCategory();
+            foreach (string filtre in new[] { "Quick_lowpass", "Lowpass_2pass", "PolyRegress" }) {
+                filtreCategory.Items.Add(new RibbonGalleryItem { Content = filtre });
+            }
+            filtretypecombbox = AddItems(new RibbonComboBox(), AddItems(new RibbonGallery(), filtreCategory));
             voie = new TextBox();
             coeffiltre = new TextBox();
             var filtreGroup = AddItems(new RibbonGroup(),
@@ -526,11 +548,14 @@ namespace Winshoes_wpf {
             
             ouvrvideo = NewButton(ouvrvideo_Click);
             videoenable = new RibbonCheckBox();
+            videoenable.SetBinding(RibbonCheckBox.IsCheckedProperty, new System.Windows.Data.Binding("Videoenable") { Mode = System.Windows.Data.BindingMode.TwoWay });
             videocontrole = new RibbonCheckBox();
+            videocontrole.SetBinding(RibbonCheckBox.IsCheckedProperty, new System.Windows.Data.Binding("Videocontrol") { Mode = System.Windows.Data.BindingMode.TwoWay });
             synchronisation = NewButton(synchronisation_Click);
             var videoGroup = AddItems(new RibbonGroup(), ouvrvideo, videoenable, videocontrole, synchronisation);
             AnalyseTab = AddItems(new RibbonTab(),
                 fichierGroup, traitementGroup, affichageGroup, filtreGroup, lectureGroup, resultatGroup, videoGroup);
+            AnalyseTab.Tag = "3";
             
             // Onglet comparaison
             ouverturemultiple = NewButton(ouverturemultiple_Click);
@@ -563,6 +588,7 @@ namespace Winshoes_wpf {
             var resultatCompGroup = AddItems(new RibbonGroup(), tempstraitcomp, moyenpresssplitbutcomp, papilloncomp);
             comparaisonTab = AddItems(new RibbonTab(),
                 fichierCompGroup, traitementCompGroup, lectureCompGroup, resultatCompGroup);
+            comparaisonTab.Tag = "4";
             
             // Onglet rapport
             imprim = NewButton(imprim_Click);
@@ -571,11 +597,16 @@ namespace Winshoes_wpf {
             ajoutcommentimpress = NewButton(ajoutcommentimpress_Click);
             RaportTab = AddItems(new RibbonTab(),
                 AddItems(new RibbonGroup(), imprim, ajoutrapexam, supprimpression, ajoutcommentimpress));
+            RaportTab.Tag = "5";
             
             AddItems(ribbon1, PatientTab, ExamenTab, MesureTab, AnalyseTab, comparaisonTab, RaportTab);
             
             // Zone de contenu
             contentcontrolgal = new ContentControl();
+            // L'ecran de l'onglet vient de MainWindowViewModel.Elementducontentcontrol (DataContext) ;
+            // TwoWay, pour qu'un Content pose dans le code (onglet rapport) ne coupe pas le lien.
+            contentcontrolgal.SetBinding(ContentControl.ContentProperty,
+                new System.Windows.Data.Binding("Elementducontentcontrol") { Mode = System.Windows.Data.BindingMode.TwoWay });
             
             // Barre d'etat
             StatusLabel1 = new Label();

@@ -11,20 +11,14 @@ using System.Timers;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using Utility_Class;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Personnalisation;
 using ZalvaNex;
-using GestionSql;
-using VideoExport1;
 using System.Threading;
-using ManagedWifi;
 using System.Windows.Media.Media3D;
 using TranslationRes;
-using GoproClass;
-using AForge.Video;
 using ChartVisifireUtility;
 using Xceed.Wpf.AvalonDock.Themes;
-using ZipClass;
 using System.Resources;
 using Xceed.Wpf.AvalonDock.Converters;
 using Visifire.Charts;
@@ -553,9 +547,40 @@ namespace Winshoes_wpf
             recadrauto_Y();
         }
 
+        /// <summary>
+        /// Recadre l'axe Y du graphique 2D sur les valeurs de ses séries comprises dans la fenêtre de
+        /// temps sélectionnée (Limitesslider[0] à [1]), comme recadrerauto le fait pour X. Seul le
+        /// mode courbe-temps a le temps en X ; sans point dans la fenêtre l'axe reste tel quel.
+        /// </summary>
         private void recadrauto_Y()
         {
-
+            if (Varglobales.numgraph3Dactif < 0)
+            {
+                System.Windows.MessageBox.Show(lemanagerderesources.GetString("commdesactiv"));
+                return;
+            }
+            if (Varglobales.legraph2D.grillegraph1.Children.Count == 0 || Varglobales.legraph2D.modemanipulation != Modegraph.Modemanipulation.COURBETEMPS) return;
+            unenregistrement cetenregist = Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif];
+            Chart legraph = (Chart)Varglobales.legraph2D.grillegraph1.Children[0];
+            double ymin = double.MaxValue;
+            double ymax = double.MinValue;
+            foreach (DataSeries laserie in legraph.Series)
+            {
+                foreach (DataPoint lepoint in laserie.DataPoints)
+                {
+                    double x = Convert.ToDouble(lepoint.XValue);
+                    if (x >= cetenregist.Limitesslider[0] && x <= cetenregist.Limitesslider[1])
+                    {
+                        ymin = Math.Min(ymin, lepoint.YValue);
+                        ymax = Math.Max(ymax, lepoint.YValue);
+                    }
+                }
+            }
+            if (ymin < ymax)
+            {
+                legraph.AxesY[0].AxisMinimum = ymin;
+                legraph.AxesY[0].AxisMaximum = ymax;
+            }
         }
 
         private void connecttestbut_Click(object sender, RoutedEventArgs e)

@@ -38,21 +38,21 @@ namespace Winshoes_wpf
         #endregion
 
         #region placements intégrés (format de FonctionsCommunes.creertramepara)
-        public static readonly string PlacementBase9capt2P =
+        public const string PlacementBase9capt2P =
             "mode;gf\r\n2P\r\nnbcol;nblignes\r\n40;50\r\nX capteur;Y capteur\r\n14;8\r\n" +
             "8;11\r\n14;17\r\n10;16\r\n6;19\r\n6;30\r\n12;31\r\n" +
             "8;43\r\n12;43\r\n27;8\r\n33;11\r\n27;17\r\n31;16\r\n" +
             "35;19\r\n35;30\r\n29;31\r\n33;43\r\n29;43\r\nadresse du fond:\r\n" +
             "pack://application:,,,/Images/2pieds2.png\r\nCommentaire:\r\nPlacement de base 9 capteurs\r\n1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,\r\n \r\n#\r\n";
 
-        public static readonly string PlacementIEE8capt =
+        public const string PlacementIEE8capt =
             "mode;gf\r\n2P\r\nnbcol;nblignes\r\n40;50\r\nX capteur;Y capteur\r\n14;8\r\n" +
             "8;11\r\n14;17\r\n10;16\r\n6;19\r\n6;30\r\n12;31\r\n" +
             "8;43\r\n12;43\r\n27;8\r\n33;11\r\n27;17\r\n31;16\r\n" +
             "35;19\r\n35;30\r\n29;31\r\n33;43\r\n29;43\r\nadresse du fond:\r\n" +
             "pack://application:,,,/Images/2pieds2.png\r\nCommentaire:\r\nSemelle IEE 8 capteurs\r\n1,1,1,1,1,1,0,1,1,1,1,1,1,1,1,0,1,1,\r\n \r\n#\r\n";
 
-        public static readonly string PlacementPressionCutan =
+        public const string PlacementPressionCutan =
             "mode;gf\r\n2P\r\nnbcol;nblignes\r\n40;50\r\nX capteur;Y capteur\r\n14;16\r\n" +
             "12;16\r\n10;16\r\n8;17\r\n6;19\r\n14;9\r\n10;43\r\n" +
             "12;40\r\n8;40\r\n27;16\r\n29;16\r\n31;16\r\n33;17\r\n" +
@@ -74,7 +74,7 @@ namespace Winshoes_wpf
         public static string parametre2 = "";
         public static int tempsecoule = 0;
         public static double seuilmintraitement = 200;
-        public static bool bary3Denable = false;
+        public static bool bary3Denable = true; // comme MainWindowViewModel.Bary3D
         public static bool cdepvisible = false;
         public static string dossierretourimages = "";
         public static double battpourcent = 0;
