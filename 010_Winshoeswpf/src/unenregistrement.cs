@@ -74,6 +74,8 @@ namespace Winshoes_wpf
         public void calculcapteursactuels(int numtrame, bool afficher)
         {
             parametrecapteur leplacement = legraph3D.graphSurface.parametrecapteurloc;
+            // l'assistant de connexion et l'import du smartphone remplacent le placement de la vue 3D
+            lasurfaceforce.parametrecapteurloc = leplacement;
             for (int k = 0; k < LesWinshoes.Count; k++)
             {
                 Winshoe lewinshoe = LesWinshoes[k];
@@ -105,6 +107,7 @@ namespace Winshoes_wpf
         public void GestionAnimationCapteur(List<Winshoe> ws, int visuType, double valmax)
         {
             parametrecapteur leplacement = legraph3D.graphSurface.parametrecapteurloc;
+            lasurfaceforce.parametrecapteurloc = leplacement;
             ws = semellesaffichees(ws);
             foreach (Winshoe lewinshoe in ws)
             {
