@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using AForge.Video.FFMPEG;
 
 namespace AforgeVideoWrapper
@@ -73,29 +72,23 @@ namespace AforgeVideoWrapper
 
         public double FreqVideo(string adresse)
         {
-            using (VideoFileReader lereader = new VideoFileReader())
-            {
-                try
-                {
-                    lereader.Open(adresse);
-                    return lereader.FrameRate;
-                }
-                catch (Exception exc)
-                {
-                    Console.WriteLine(exc.ToString());
-                    return 0;
-                }
-            }
+            return lireinfovideo(adresse, lereader => lereader.FrameRate);
         }
 
         public int NbFrameVideo(string adresse)
+        {
+            return (int)lireinfovideo(adresse, lereader => lereader.FrameCount);
+        }
+
+        // ouvre la vidéo le temps de lire une information ; 0 si elle ne s'ouvre pas
+        private static double lireinfovideo(string adresse, Func<VideoFileReader, double> linfo)
         {
             using (VideoFileReader lereader = new VideoFileReader())
             {
                 try
                 {
                     lereader.Open(adresse);
-                    return (int)lereader.FrameCount;
+                    return linfo(lereader);
                 }
                 catch (Exception exc)
                 {
@@ -278,18 +271,7 @@ namespace AforgeVideoWrapper
 
         public ImageBrush BitmapToImagebrush(Bitmap lebitmap)
         {
-            BitmapImage limage = new BitmapImage();
-            using (MemoryStream lestream = new MemoryStream())
-            {
-                lebitmap.Save(lestream, ImageFormat.Bmp);
-                lestream.Position = 0;
-                limage.BeginInit();
-                limage.CacheOption = BitmapCacheOption.OnLoad;
-                limage.StreamSource = lestream;
-                limage.EndInit();
-            }
-            limage.Freeze();
-            ImageBrush lebrush = new ImageBrush(limage);
+            ImageBrush lebrush = new ImageBrush(Utility_Class.GeneralMethods.BitmapToBitmapimage(lebitmap));
             lebrush.Stretch = Stretch.Uniform;
             return lebrush;
         }
