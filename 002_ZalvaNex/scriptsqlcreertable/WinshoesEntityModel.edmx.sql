@@ -168,7 +168,7 @@ GO
 CREATE TABLE [dbo].[SemelleSet] (
     [SemelleSetId] int IDENTITY(1,1) NOT NULL,
     [Numeroserie] varchar(50) NULL,
-    [Placement] varchar(150) NULL,
+    [Placement] varchar(max) NULL,
     CONSTRAINT [PK_SemelleSet] PRIMARY KEY CLUSTERED ([SemelleSetId] ASC)
 );
 GO

@@ -129,7 +129,7 @@ string configConnectionStringName = "")
 
             if (databaseexists) { return 1; }//database exite
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;TrustServerCertificate=True;";
             SqlCommand myCommand = new SqlCommand("CREATE DATABASE " + QuoteIdentifier(nomdatabase), myConn);
 
             try
@@ -165,9 +165,7 @@ string configConnectionStringName = "")
             string[] ListDatabaseNames = new string[1];
             try
             {
-                // Unlike the other methods, this connects with SQL authentication as sa instead of
-                // Windows integrated security.
-                ListDatabaseNames = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(new SqlConnection(" Data Source=" + nomduserveur + @"\sqlteltenix0;Integrated Security=false;User ID=sa;Password=PLACEHOLDER_PASSWORD;")))
+                ListDatabaseNames = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(new SqlConnection(" Data Source=" + nomduserveur + @"\sqlteltenix0;Integrated Security=SSPI;TrustServerCertificate=True;")))
                     .Databases.Cast<Database>()
                     .Where(database => !database.IsSystemObject && !database.IsDatabaseSnapshot)
                     .Select(database => (database.Name)).ToArray();
@@ -186,7 +184,7 @@ string configConnectionStringName = "")
         public void EffacerDatabase(string nomduserveur, string NomDatabase)
         {
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;TrustServerCertificate=True;";
             // ROLLBACK IMMEDIATE ends other sessions so DROP DATABASE is not blocked by open
             // connections.
             SqlCommand myCommand = new SqlCommand("USE master; ALTER DATABASE " + QuoteIdentifier(NomDatabase) + " SET SINGLE_USER WITH ROLLBACK IMMEDIATE; DROP DATABASE " + QuoteIdentifier(NomDatabase), myConn);
@@ -212,7 +210,7 @@ string configConnectionStringName = "")
         public static void Check_policy_off(string nomduserveur, string utilisateur)
         {
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;TrustServerCertificate=True;";
             string sqlCommand = @"ALTER LOGIN " + QuoteIdentifier(utilisateur) + " WITH CHECK_POLICY = OFF; ";
             SqlCommand myCommand = new SqlCommand(sqlCommand, myConn);
             try
@@ -249,6 +247,7 @@ string configConnectionStringName = "")
             builder.InitialCatalog = "Master";
             builder.UserID = utilisateur ?? "";
             builder.Password = password ?? "";
+            builder.TrustServerCertificate = true;
             using (SqlConnection connection = new SqlConnection(builder.ConnectionString))
             {
                 try
@@ -276,7 +275,7 @@ string configConnectionStringName = "")
         {
             bool resultatconnexion = false;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
 
             try
             {
@@ -322,6 +321,7 @@ string configConnectionStringName = "")
             builder.InitialCatalog = "master";
             builder.UserID = utilisateur ?? "";
             builder.Password = ancienpassword ?? "";
+            builder.TrustServerCertificate = true;
             string connstring = builder.ConnectionString;
             try
             {
@@ -343,7 +343,7 @@ string configConnectionStringName = "")
         {
             bool resultatconnexion = false;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
             // Foreign keys are handled before the tables are dropped, so a table that others refer
             // to does not block its own DROP.
             supprimercontraintes(nomduserveur);
@@ -384,7 +384,7 @@ string configConnectionStringName = "")
         {
             bool resultatconnexion = false;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
 
             try
             {
@@ -428,7 +428,7 @@ string configConnectionStringName = "")
         {
             bool resultatconnexion = false;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
 
             SqlCommand myCommand;
 
@@ -466,7 +466,7 @@ string configConnectionStringName = "")
             bool resultatconnexion = false;
             try
             {
-                string connectionString = @" Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+                string connectionString = @" Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
                 if (File.Exists(adressefichiersql))
                 {
                     FileInfo file = new FileInfo(adressefichiersql);
@@ -573,7 +573,7 @@ string configConnectionStringName = "")
             // also shows a success box.
             if (CreerDatabase(localmachinename, false, nomdeladatabase) > 0)
             {
-                string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=" + nomdeladatabase + ";Integrated Security=SSPI;";
+                string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=" + nomdeladatabase + ";Integrated Security=SSPI;TrustServerCertificate=True;";
 
                 try
                 {
@@ -660,7 +660,7 @@ string configConnectionStringName = "")
         {
             string targetdb = "winshoedatabase";
             string localmachinename = Environment.MachineName;
-            string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=" + targetdb + ";Integrated Security=SSPI;";
+            string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=" + targetdb + ";Integrated Security=SSPI;TrustServerCertificate=True;";
             string valeurretour = "";
             string selectquery = @" SELECT " + QuoteIdentifier(NomdelaClef) + Environment.NewLine +
                             @"FROM " + QuoteIdentifier(NomdelaTable);
@@ -692,7 +692,7 @@ string configConnectionStringName = "")
         {
             string targetdb = "winshoedatabase";
             string localmachinename = Environment.MachineName;
-            string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=" + targetdb + ";Integrated Security=SSPI;";
+            string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=" + targetdb + ";Integrated Security=SSPI;TrustServerCertificate=True;";
             string valeurretour = "";
             string selectquery = @" RESTORE HEADERONLY " + Environment.NewLine +
                             @"FROM DISK= '" + EscapeLiteral(adressedubackup) + "'";
@@ -730,7 +730,7 @@ string configConnectionStringName = "")
             bool statut = true;
             string localmachinename = Environment.MachineName;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
             // There is no WHERE clause: every row in the table gets the value. The value goes in
             // as a parameter, and null is stored as SQL NULL.
             string add_blocs = "UPDATE " + QuoteIdentifier(NomdelaTable) + " SET " + QuoteIdentifier(NomdelaClef) + " = @valeur";
@@ -762,7 +762,7 @@ string configConnectionStringName = "")
             bool statut = true;
             string localmachinename = Environment.MachineName;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
             // longueurmaxstring is put into the SQL unquoted and unescaped, so it must be a plain
             // length such as "50" or "max". Nothing is done if the column already exists.
             string add_blocs = @"IF NOT EXISTS(select sysobjects.name, syscolumns.Name from syscolumns inner join sysobjects on syscolumns.id = sysobjects.id WHERE sysobjects.name = '" + EscapeLiteral(nomdelatable) + "' AND syscolumns.Name = '" + EscapeLiteral(nomdelacolonne) + "')ALTER TABLE " + QuoteIdentifier(nomdelatable) + " ADD " + QuoteIdentifier(nomdelacolonne) + " VARCHAR(" + longueurmaxstring + ") NULL";
@@ -794,7 +794,7 @@ string configConnectionStringName = "")
             bool statut = true;
             string localmachinename = Environment.MachineName;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
             // The new table gets a single identity column named <table>Id. For a table "Stock"
             // that is StockId, with values starting at 1 and going up by 1.
             string add_blocs = @"if NOT EXISTS(select name from sysobjects where type = 'U' and name = '" + EscapeLiteral(nomdelatable) + @"') CREATE TABLE " + QuoteIdentifier(nomdelatable) + @" (" + QuoteIdentifier(nomdelatable + "Id") + @" int IDENTITY(1,1) NOT NULL) ";
@@ -827,7 +827,7 @@ string configConnectionStringName = "")
             bool statut = false;
             string localmachinename = Environment.MachineName;
             SqlConnection myConn = new SqlConnection();
-            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+            myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
             // This statement drops an index named after the column, not the column itself. The
             // method always returns false.
             string add_blocs = @"DROP INDEX " + QuoteIdentifier(nomdelatable) + "." + QuoteIdentifier(nomdelacolonne);
@@ -978,7 +978,7 @@ string configConnectionStringName = "")
 
                 try
                 {
-                    string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+                    string connectionString = @" Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
 
                     
                     string requetebackup = "";
@@ -1043,7 +1043,7 @@ string configConnectionStringName = "")
                 SqlConnection myConn;
                 myConn = new SqlConnection();
                 string localmachinename = Environment.MachineName;
-                myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;";
+                myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=master;Integrated Security=SSPI;TrustServerCertificate=True;";
 
                 Server srv;
                 srv = new Server(new ServerConnection(myConn));
@@ -1098,7 +1098,7 @@ string configConnectionStringName = "")
             try
             {
 
-                string connectionString = @" Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+                string connectionString = @" Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
 
                 DirectoryInfo dinfo = new DirectoryInfo(adressedossierscriptsql);
 
@@ -1137,7 +1137,7 @@ string configConnectionStringName = "")
             try
             {
 
-                string connectionString = @" Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;";
+                string connectionString = @" Data Source=" + nomduserveur + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
                 // This reader is never disposed.
                 string script = new System.IO.StreamReader(adressefichierscriptsql).ReadToEnd();
                 Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(new ServerConnection(new SqlConnection(connectionString)));
