@@ -243,6 +243,7 @@ namespace BDD_winshoeV2
         lamesure.ExamenSet = _contextEntity.ExamenSet.Find(lexamenuc.lexamucVM.LexamenCourant.ExamenId);
         lamesure.Type = "2 winshoes";
         lamesure.Heure = DateTime.Now;
+        lamesure.Commentaire = "";
 
         lamesureuc.lamesureVM.Mesures.Add(lamesure);
         _contextEntity.MesureSet.Add(lamesure);

@@ -1370,9 +1370,9 @@ namespace Winshoes_wpf
             int a = (int)(Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Value * Varglobales.freqacq);
             int b = (int)(Varglobales.Lanalysecontrol.changetempslider2.UpperSlider.Value * Varglobales.freqacq);
             Double max = 0;
-            // The window is used only if it starts at or after sample 0 and ends before the last
-            // sample. Otherwise nothing is scanned.
-            if (a >= 0 & b < cewinshoe.listedatabytetraite.Count)
+            // The window is used only if it starts at or after sample 0 and ends at the latest
+            // after the last sample. Otherwise nothing is scanned.
+            if (a >= 0 & b <= cewinshoe.listedatabytetraite.Count)
             {
                 for (int k = a; k < b; k++)
                 {
@@ -1385,7 +1385,7 @@ namespace Winshoes_wpf
         /// <summary>
         /// Mean of one sensor column over the window of the analysis time slider
         /// (changetempslider2), not over any argument's window. It returns 0 when the window starts
-        /// before 0 or reaches the data count.
+        /// before 0 or runs past the data count.
         /// </summary>
         public Double moyenndatacapteur(Winshoe cewinshoe, int lecapteur, Double seuil)
         {
@@ -1393,7 +1393,7 @@ namespace Winshoes_wpf
             double moyen = 0;
             int a = (int)(Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Value * Varglobales.freqacq);
             int b = (int)(Varglobales.Lanalysecontrol.changetempslider2.UpperSlider.Value * Varglobales.freqacq);
-            if (a >= 0 & b < cewinshoe.listedatabytetraite.Count)
+            if (a >= 0 & b <= cewinshoe.listedatabytetraite.Count)
             {
                 for (int k = a; k < b; k++)
                 {

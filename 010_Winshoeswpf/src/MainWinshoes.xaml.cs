@@ -570,13 +570,13 @@ namespace Winshoes_wpf
             if (Varglobales.lerapport.imageaimprimselected != null)
                 {
             
-                // The panel child index is used to remove the matching entry in
-                // Listeimagesaimprimer, so both lists must stay in the same order. The list
-                // removal is skipped when it is shorter than the panel.
-                int result = Varglobales.lerapport.bilanaimprimer.Children.IndexOf(Varglobales.lerapport.imageaimprimselected);
+                // The index among the photos only (not the page spacers) is used to remove the
+                // matching entry in Listeimagesaimprimer. The list removal is skipped when it is
+                // shorter than the panel.
+                int result = Varglobales.lerapport.bilanaimprimer.Children.OfType<ImagesAImprimer>().ToList().IndexOf(Varglobales.lerapport.imageaimprimselected);
                 if(result<Varglobales.lerapport.bilanaimprimer.Children.Count & result>=0)
                     {
-                    Varglobales.lerapport.bilanaimprimer.Children.RemoveAt(result);
+                    Varglobales.lerapport.bilanaimprimer.Children.Remove(Varglobales.lerapport.imageaimprimselected);
                     if(result<Varglobales.Listeimagesaimprimer.Count)
                         {
                         Varglobales.Listeimagesaimprimer.RemoveAt(result);

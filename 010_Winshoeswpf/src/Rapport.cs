@@ -81,6 +81,11 @@ namespace Winshoes_wpf
                     bilanaimprimer.Children.RemoveAt(i);
                 }
             }
+            // Only photos are left: their comment Tags are renumbered after a removal.
+            for (int i = 0; i < bilanaimprimer.Children.Count; i++)
+            {
+                ((ImagesAImprimer)bilanaimprimer.Children[i]).lecommentaire.Tag = i;
+            }
             insererlefindepages();
         }
 

@@ -22,7 +22,7 @@ namespace Winshoes_wpf
         // machine du serveur SQL ; UtilitairesBDD ajoute l'instance \sqlteltenix0
         public static string MachineServeurSql = Environment.MachineName;
         // fréquence d'acquisition des Winshoe (Hz)
-        public static int freqacq = 100;
+        public static double freqacq = 100;
         // gf/cm² vers psi et vers Pa
         public const double COEFKGFPSI = 0.0142233;
         public const double COEFKGFPA = 98.0665;
@@ -88,7 +88,7 @@ namespace Winshoes_wpf
         public static Affichgraphique laffichagegraphique = new Affichgraphique();
         public static analysecontrol Lanalysecontrol = new analysecontrol();
         public static Rapport lerapport = new Rapport(null, null, null, Properties.Settings.Default.systemeunite);
-        public static mesurecontrol Lamesurecontrol;
+        public static mesurecontrol Lamesurecontrol = new mesurecontrol(null, null);
         public static comparecontrol lacomparecontrol;
         public static memoirewinsh lesmemoiredeswinsh;
         #endregion
