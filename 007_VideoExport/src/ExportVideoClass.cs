@@ -76,6 +76,7 @@ namespace VideoExport
                 string adresseVideo = AdressedelavideoTemp;
                 // Frame size is fixed at Open, so every bitmap later passed to AjoutImageVideo
                 // should have this width and height.
+                Directory.CreateDirectory(Path.GetDirectoryName(adresseVideo));
                 VFWriter.Open(adresseVideo, witdth, height);
             }
         }

@@ -373,8 +373,6 @@ namespace Winshoes_wpf
 
 
 
-                        leMainWindowVM.finenregistrement.Butokenable = false;
-
                         // The newest file listed on the action camera is taken to be this
                         // session's video. The dialog's OK button stays disabled until the
                         // download completes.
@@ -418,6 +416,7 @@ namespace Winshoes_wpf
             finenreg.Prenompatient.Content = leMainWindowVM.LePatientCourant.Prenom;
             leMainWindowVM.finenregistrement = new IHMbase(finenreg);
             leMainWindowVM.finenregistrement.titre.Text = lemanagerderesources.GetString("voulsauv");
+            if (Goprowebclient != null) leMainWindowVM.finenregistrement.Butokenable = false;
             // Nothing is processed or saved unless the operator confirms in the dialog. Cancelling
             // also aborts any video download still in progress.
             if (leMainWindowVM.finenregistrement.ShowDialog().Value)

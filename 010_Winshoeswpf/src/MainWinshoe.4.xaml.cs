@@ -47,6 +47,7 @@ namespace Winshoes_wpf
 
                    else Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.AddRange(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].traitementbinaire(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabyte, true));
                 }
+                Varglobales.leswinshoesparenregistrements[0].finaliserimport();
                 // Child views are refreshed before the graph is redrawn, because the redraw reads
                 // what they hold.
                 reactualisationenfants(true);
@@ -71,6 +72,7 @@ namespace Winshoes_wpf
                 }
                 else Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].listedatabytetraite.AddRange(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].traitementbinaire(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].listedatabyte, true));
             }
+            Varglobales.leswinshoesparenregistrements[0].finaliserimport();
             reactualisationenfants(true);
             graphaffichselection();
             Mouse.OverrideCursor = null;

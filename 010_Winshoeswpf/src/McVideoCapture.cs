@@ -127,7 +127,10 @@ namespace McVideoCapture
         public delegate void ToutesWebcamReadyEventHandler(object sender, IntEventArgs e);
         public event ToutesWebcamReadyEventHandler ToutesWebcamReadyEvent;
 
-        public List<Webcam> lalistwebcamobj = new List<Webcam>();
+        // une propriété, pour que l'onglet vidéo de l'assistant liste les webcams
+        public List<Webcam> lalistwebcamobj { get; } = new List<Webcam>();
+        // chaque image de la première webcam ouverte, sur le thread de capture (l'aperçu)
+        public event NewFrameEventHandler NouvelleImageEvent;
         public Enregistreur EnregistreurGal = new Enregistreur();
 
         private readonly List<Webcam> lesouvertes;
@@ -185,6 +188,7 @@ namespace McVideoCapture
                 Webcam lawebcam = lesouvertes.Find(w => w.lasource == sender);
                 if (lawebcam.derniereimage != null) lawebcam.derniereimage.Dispose();
                 lawebcam.derniereimage = (Bitmap)eventArgs.Frame.Clone();
+                if (lawebcam == lesouvertes[0] && NouvelleImageEvent != null) NouvelleImageEvent(this, new NewFrameEventArgs(lawebcam.derniereimage));
                 if (!lesouvertes.TrueForAll(w => w.derniereimage != null)) return;
                 premierefoisprete = !toutespretes;
                 toutespretes = true;

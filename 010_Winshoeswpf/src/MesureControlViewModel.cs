@@ -55,10 +55,19 @@ namespace Winshoes_wpf
             set
             {
                 _webcamPreviewMesure = value;
+                // l'aperçu de cadrevideoimage : pinceau figé, fait sur le thread de capture tant que l'image vit
+                if (value != null) value.NouvelleImageEvent += (s, e) =>
+                {
+                    ImageBrush lebrush = lewrapaforge.BitmapToImagebrush(e.Frame);
+                    lebrush.Freeze();
+                    Limagebrush = lebrush;
+                };
+                else Limagebrush = new ImageBrush();
                 OnPropertyChanged("WebcamPreviewMesure");
             }
         }
         WebcamGal _webcamPreviewMesure = null;
+        AforgeVideoWrapper.VideoWrap lewrapaforge = new AforgeVideoWrapper.VideoWrap();
 
         public ExamenSet LexamenCourant
         {

@@ -5,7 +5,7 @@ namespace Winshoes_wpf
     //le ViewModel de l'assistant de connexion
     public class SplashConnectViewModel : INotifyPropertyChanged
     {
-        private Surface2D_min _surface2dSplashConn;
+        private Surface2D _surface2dSplashConn;
 
         private bool _modifdumodele = false;
 
@@ -21,12 +21,12 @@ namespace Winshoes_wpf
         public SplashConnectViewModel(parametrecapteur lesparacapt, string modeactuel)
         {
             // la surface de placement travaille sur une copie du placement
-            Surface2dSplashConn = new Surface2D_min(lesparacapt);
+            Surface2dSplashConn = new Surface2D(lesparacapt);
             Surface2dSplashConn.ModeActuelLoc = modeactuel;
             setupgoprocontrol = new gopro_setup();
         }
 
-        public Surface2D_min Surface2dSplashConn
+        public Surface2D Surface2dSplashConn
         {
             get { return _surface2dSplashConn; }
             set

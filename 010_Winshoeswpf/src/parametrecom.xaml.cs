@@ -84,7 +84,7 @@ namespace Winshoes_wpf
       else
       {
         if (MainWinshoe.main.deconnectermodule(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].serialPort1) == 1)
-          connecter_but.Tag = "Connecter";
+          connecter_but.Tag = "0";
         // The not-connected icon is shown whatever deconnectermodule returns.
         connecter_but.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/nonconnect.png")));
       }
@@ -103,9 +103,9 @@ namespace Winshoes_wpf
       {
 
         Mouse.OverrideCursor = Cursors.Wait;
-        if (Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].serialPort1.IsOpen) Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].serialPort1.Close();
-        Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].serialPort1.PortName = "COM" + Properties.Settings.Default.numcomWinshoe1;
-        if (MainWinshoe.main.connectmodule(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].serialPort1) == 1)
+        if (Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].serialPort1.IsOpen) Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].serialPort1.Close();
+        Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].serialPort1.PortName = "COM" + Properties.Settings.Default.numcomWinshoe2;
+        if (MainWinshoe.main.connectmodule(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].serialPort1) == 1)
         {
           connecter_but2.Tag = "1";
           connecter_but2.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/ouiconnect.png")));
@@ -114,8 +114,8 @@ namespace Winshoes_wpf
       }
       else
       {
-        if (MainWinshoe.main.deconnectermodule(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].serialPort1) == 1)
-          connecter_but2.Tag = "Connecter";
+        if (MainWinshoe.main.deconnectermodule(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].serialPort1) == 1)
+          connecter_but2.Tag = "0";
         connecter_but2.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Images/nonconnect.png")));
       }
 

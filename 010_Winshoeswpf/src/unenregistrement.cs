@@ -62,9 +62,19 @@ namespace Winshoes_wpf
             }
             VisuType = Properties.Settings.Default.visutype;
             Unitedecetenregistrement = Properties.Settings.Default.systemeunite;
+            foreach (Winshoe lewinshoe in LesWinshoes) lewinshoe.NouvDataEvent += semelle_NouvDataEvent;
         }
 
         #region affichage
+
+        // en direct, le thread du pilote vient de mettre la trame moyennée dans ValeurDesCapteurs :
+        // les vues sont animées sur le thread de l'interface, à l'échelle 3D
+        private void semelle_NouvDataEvent(object sender, StringEventArgs e)
+        {
+            if (e.Text != "Nouvelles datas") return;
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                GestionAnimationCapteur(LesWinshoes, VisuType, paracapteursCetEnregistrement.Valmaxechelle3D)));
+        }
 
         /// <summary>
         /// Copie la trame numtrame de chaque semelle dans ValeurDesCapteurs et dans valeurcapt[0..17]
@@ -264,6 +274,8 @@ namespace Winshoes_wpf
                 lesdatas = lesdatas.Where(d => d.Acquisition != null).OrderBy(d => d.DataId).ToList();
 
                 viderdonnees();
+                LesWinshoes[0].lateralitecewinsh = "G"; LesWinshoes[0].indexdebvoie = 0;
+                LesWinshoes[1].lateralitecewinsh = "D"; LesWinshoes[1].indexdebvoie = 9;
                 bool[] semelleremplie = new bool[2];
                 foreach (ZalvaNex.DataSet ledataset in lesdatas)
                 {
@@ -480,8 +492,8 @@ namespace Winshoes_wpf
             lasurface.repositionnercapt();
         }
 
-        // durée, fenêtre entière et séries 2D, une fois les trames chargées
-        private void finaliserimport()
+        // durée, fenêtre entière et séries 2D, une fois les trames chargées (ou décodées par la console)
+        public void finaliserimport()
         {
             int nbtrames = Math.Max(LesWinshoes[0].listedatabytetraite.Count, LesWinshoes[1].listedatabytetraite.Count);
             Limitesslider[2] = (double)nbtrames / Varglobales.freqacq;
