@@ -112,6 +112,12 @@ namespace TranslationRes {
             }
         }
         
+        public static string ajusty {
+            get {
+                return ResourceManager.GetString("ajusty", resourceCulture);
+            }
+        }
+        
         public static string analyse {
             get {
                 return ResourceManager.GetString("analyse", resourceCulture);
@@ -181,6 +187,12 @@ namespace TranslationRes {
         public static string backupok {
             get {
                 return ResourceManager.GetString("backupok", resourceCulture);
+            }
+        }
+        
+        public static string bary3d {
+            get {
+                return ResourceManager.GetString("bary3d", resourceCulture);
             }
         }
         
@@ -268,6 +280,12 @@ namespace TranslationRes {
             }
         }
         
+        public static string centrepression {
+            get {
+                return ResourceManager.GetString("centrepression", resourceCulture);
+            }
+        }
+        
         public static string changer {
             get {
                 return ResourceManager.GetString("changer", resourceCulture);
@@ -343,6 +361,12 @@ namespace TranslationRes {
         public static string codepost {
             get {
                 return ResourceManager.GetString("codepost", resourceCulture);
+            }
+        }
+        
+        public static string commandes {
+            get {
+                return ResourceManager.GetString("commandes", resourceCulture);
             }
         }
         
@@ -610,6 +634,12 @@ namespace TranslationRes {
             }
         }
         
+        public static string deselect {
+            get {
+                return ResourceManager.GetString("deselect", resourceCulture);
+            }
+        }
+        
         public static string detection {
             get {
                 return ResourceManager.GetString("detection", resourceCulture);
@@ -679,6 +709,12 @@ namespace TranslationRes {
         public static string effacepatient {
             get {
                 return ResourceManager.GetString("effacepatient", resourceCulture);
+            }
+        }
+        
+        public static string effacercartesd {
+            get {
+                return ResourceManager.GetString("effacercartesd", resourceCulture);
             }
         }
         
@@ -757,6 +793,12 @@ namespace TranslationRes {
         public static string entrenumcom2 {
             get {
                 return ResourceManager.GetString("entrenumcom2", resourceCulture);
+            }
+        }
+        
+        public static string envoyer {
+            get {
+                return ResourceManager.GetString("envoyer", resourceCulture);
             }
         }
         
@@ -886,6 +928,12 @@ namespace TranslationRes {
             }
         }
         
+        public static string filtre {
+            get {
+                return ResourceManager.GetString("filtre", resourceCulture);
+            }
+        }
+        
         public static string finselect {
             get {
                 return ResourceManager.GetString("finselect", resourceCulture);
@@ -1009,6 +1057,18 @@ namespace TranslationRes {
         public static string imagefich {
             get {
                 return ResourceManager.GetString("imagefich", resourceCulture);
+            }
+        }
+        
+        public static string imageprec {
+            get {
+                return ResourceManager.GetString("imageprec", resourceCulture);
+            }
+        }
+        
+        public static string imagesuiv {
+            get {
+                return ResourceManager.GetString("imagesuiv", resourceCulture);
             }
         }
         
@@ -1183,6 +1243,12 @@ namespace TranslationRes {
         public static string lateralitepb {
             get {
                 return ResourceManager.GetString("lateralitepb", resourceCulture);
+            }
+        }
+        
+        public static string lecture {
+            get {
+                return ResourceManager.GetString("lecture", resourceCulture);
             }
         }
         
@@ -1489,6 +1555,12 @@ namespace TranslationRes {
         public static string nouvcompte {
             get {
                 return ResourceManager.GetString("nouvcompte", resourceCulture);
+            }
+        }
+        
+        public static string nouveau {
+            get {
+                return ResourceManager.GetString("nouveau", resourceCulture);
             }
         }
         
@@ -1930,6 +2002,18 @@ namespace TranslationRes {
             }
         }
         
+        public static string resultats {
+            get {
+                return ResourceManager.GetString("resultats", resourceCulture);
+            }
+        }
+        
+        public static string resynchro {
+            get {
+                return ResourceManager.GetString("resynchro", resourceCulture);
+            }
+        }
+        
         public static string rogner {
             get {
                 return ResourceManager.GetString("rogner", resourceCulture);
@@ -2212,6 +2296,12 @@ namespace TranslationRes {
             }
         }
         
+        public static string tempsreel {
+            get {
+                return ResourceManager.GetString("tempsreel", resourceCulture);
+            }
+        }
+        
         public static string tempss {
             get {
                 return ResourceManager.GetString("tempss", resourceCulture);
@@ -2251,6 +2341,12 @@ namespace TranslationRes {
         public static string traitencours {
             get {
                 return ResourceManager.GetString("traitencours", resourceCulture);
+            }
+        }
+        
+        public static string traiter {
+            get {
+                return ResourceManager.GetString("traiter", resourceCulture);
             }
         }
         
@@ -2371,6 +2467,12 @@ namespace TranslationRes {
         public static string voulsauv {
             get {
                 return ResourceManager.GetString("voulsauv", resourceCulture);
+            }
+        }
+        
+        public static string vue3d {
+            get {
+                return ResourceManager.GetString("vue3d", resourceCulture);
             }
         }
         

@@ -5,6 +5,8 @@ namespace Winshoes_wpf {
     using System.Windows.Media;
     using System.Windows.Shapes;
     using System.Windows.Controls.Ribbon;
+    using System.Windows.Data;
+    using TranslationRes;
     
     
     /// <summary>
@@ -350,61 +352,65 @@ namespace Winshoes_wpf {
             ribbon1.SizeChanged += ribbon1_SizeChanged;
             
             // Menu application
-            Comparabut = NewMenuItem(Comparabut_Click);
-            languebut = NewMenuItem(languebut_Click);
+            Comparabut = NewMenuItem(Comparabut_Click, SourceLangue.numportcom);
+            languebut = NewMenuItem(languebut_Click, SourceLangue.langue);
             typeunitecbox = new ComboBox();
+            typeunitecbox.ToolTip = SourceLangue.unites;
             // Dans l'ordre de modifierletypedunite ; SelectionChanged est branche par Window_Loaded.
             AddItems(typeunitecbox, "metrique", "imperial", "metriquesi");
             valmax3Dtxtbxmainwds = new TextBox();
+            valmax3Dtxtbxmainwds.ToolTip = SourceLangue.max3dval;
             valmax3Dtxtbxmainwds.TextChanged += valmax3Dtxtbxmainwds_TextChanged;
-            visu3Dbut = NewButton(visu3Dbut_Click);
-            visupressbut = NewButton(visupressbut_Click);
-            var affichageMenuItem = AddItems(new RibbonApplicationMenuItem(),
+            visu3Dbut = NewButton(visu3Dbut_Click, SourceLangue.b3d);
+            visupressbut = NewButton(visupressbut_Click, SourceLangue.force);
+            var affichageMenuItem = AddItems(new RibbonApplicationMenuItem { Header = SourceLangue.parageneraux },
                 typeunitecbox, valmax3Dtxtbxmainwds, visu3Dbut, visupressbut);
-            paraconstbut = NewMenuItem(paraconstbut_Click);
-            syncwinpodchck = NewMenuItem(syncwinpodchck_Click);
+            paraconstbut = NewMenuItem(paraconstbut_Click, SourceLangue.paracontruct);
+            syncwinpodchck = NewMenuItem(syncwinpodchck_Click, SourceLangue.synchrowinpod);
             syncwinpodchck.IsCheckable = true;
-            exportBddbut = NewMenuItem(exportBddbut_Click);
-            RestaurBddbut = NewMenuItem(RestaurBddbut_Click);
-            parapraticien = NewMenuItem(parapraticien_Click);
-            quitapplbut = NewMenuItem(quitapplbut_Click);
+            exportBddbut = NewMenuItem(exportBddbut_Click, SourceLangue.sauvbdd);
+            RestaurBddbut = NewMenuItem(RestaurBddbut_Click, SourceLangue.restaurbdd);
+            parapraticien = NewMenuItem(parapraticien_Click, SourceLangue.praticien);
+            quitapplbut = NewMenuItem(quitapplbut_Click, SourceLangue.quitter);
             ribbon1.ApplicationMenu = AddItems(new RibbonApplicationMenu(),
                 Comparabut, languebut, affichageMenuItem, paraconstbut, syncwinpodchck,
                 exportBddbut, RestaurBddbut, parapraticien, quitapplbut);
             
             // Onglet patient
-            NouvPatbt = NewButton(NouvPatbt_Click);
-            ModifPatientbt = NewButton(ModifPatientbt_Click);
-            supprPatientbt = NewButton(supprPatientbt_Click);
-            GestionPatGrp = AddItems(new RibbonGroup(), NouvPatbt, ModifPatientbt, supprPatientbt);
-            Validerbut1 = NewButton(Validerbut1_Click);
-            Annulerbut1 = NewButton(Annulerbut1_Click);
-            Validation1Grp = AddItems(new RibbonGroup(), Validerbut1, Annulerbut1);
-            PatientTab = AddItems(new RibbonTab(), GestionPatGrp, Validation1Grp);
+            NouvPatbt = NewButton(NouvPatbt_Click, SourceLangue.creerpatient);
+            ModifPatientbt = NewButton(ModifPatientbt_Click, SourceLangue.modifpatient);
+            supprPatientbt = NewButton(supprPatientbt_Click, SourceLangue.supprpatient);
+            GestionPatGrp = AddItems(new RibbonGroup { Header = SourceLangue.lepatient }, NouvPatbt, ModifPatientbt, supprPatientbt);
+            Validerbut1 = NewButton(Validerbut1_Click, SourceLangue.valider);
+            Annulerbut1 = NewButton(Annulerbut1_Click, SourceLangue.annuler);
+            Validation1Grp = AddItems(new RibbonGroup { Header = SourceLangue.modifications }, Validerbut1, Annulerbut1);
+            PatientTab = AddItems(new RibbonTab { Header = SourceLangue.patient }, GestionPatGrp, Validation1Grp);
             PatientTab.Tag = "0";
+            PatientTab.SetBinding(RibbonTab.IsEnabledProperty, new Binding("Patienttabenable"));
             
             // Onglet examen
-            NouvExambt = NewButton(NouvExambt_Click);
-            ModifExambt = NewButton(ModifExambt_Click);
-            supprExambt = NewButton(supprExambt_Click);
-            GestionExamGrp = AddItems(new RibbonGroup(), NouvExambt, ModifExambt, supprExambt);
-            Validerbut2 = NewButton(Validerbut2_Click);
-            Annulerbut2 = NewButton(Annulerbut2_Click);
-            Validation2Grp = AddItems(new RibbonGroup(), Validerbut2, Annulerbut2);
-            ExamenTab = AddItems(new RibbonTab(), GestionExamGrp, Validation2Grp);
+            NouvExambt = NewButton(NouvExambt_Click, SourceLangue.creerexam);
+            ModifExambt = NewButton(ModifExambt_Click, SourceLangue.modifierexam);
+            supprExambt = NewButton(supprExambt_Click, SourceLangue.supprexam);
+            GestionExamGrp = AddItems(new RibbonGroup { Header = SourceLangue.examen }, NouvExambt, ModifExambt, supprExambt);
+            Validerbut2 = NewButton(Validerbut2_Click, SourceLangue.valider);
+            Annulerbut2 = NewButton(Annulerbut2_Click, SourceLangue.annuler);
+            Validation2Grp = AddItems(new RibbonGroup { Header = SourceLangue.modifications }, Validerbut2, Annulerbut2);
+            ExamenTab = AddItems(new RibbonTab { Header = SourceLangue.examen }, GestionExamGrp, Validation2Grp);
             ExamenTab.Tag = "1";
+            ExamenTab.SetBinding(RibbonTab.IsEnabledProperty, new Binding("Examentabenable"));
             
             // Onglet mesure
             fond_connectbut = new ImageBrush();
-            connecter_but = NewButton(connecter_but_Click);
+            connecter_but = NewButton(connecter_but_Click, SourceLangue.connecter + " 1");
             connecter_but.Tag = "Connecter";
             connecter_but.Background = fond_connectbut;
             fond_connectbut2 = new ImageBrush();
-            connecter_but2 = NewButton(connecter_but2_Click);
+            connecter_but2 = NewButton(connecter_but2_Click, SourceLangue.connecter + " 2");
             connecter_but2.Tag = "Connecter";
             connecter_but2.Background = fond_connectbut2;
-            connecttestbut = NewButton(connecttestbut_Click);
-            var connexionGroup = AddItems(new RibbonGroup(), connecter_but, connecter_but2, connecttestbut);
+            connecttestbut = NewButton(connecttestbut_Click, SourceLangue.parametres);
+            var connexionGroup = AddItems(new RibbonGroup { Header = SourceLangue.communication }, connecter_but, connecter_but2, connecttestbut);
             
             // Le Content de chaque element est la commande envoyee au boitier (RibbonGalleryItem_Selected).
             string[] commandes = {
@@ -421,59 +427,64 @@ namespace Winshoes_wpf {
             menucommande = AddItems(new RibbonComboBox(), AddItems(new RibbonGallery(), commandeCategory));
             parametre1 = new RibbonTextBox();
             parametre1.TextChanged += parametre1_TextChanged;
-            Gobut = NewButton(Gobut_Click);
-            Gobut2 = NewButton(Gobut2_Click);
+            Gobut = NewButton(Gobut_Click, SourceLangue.envoyer + " 1");
+            Gobut2 = NewButton(Gobut2_Click, SourceLangue.envoyer + " 2");
             numwinshoecbox = new RibbonGallery();
             num_winshoe = AddItems(new RibbonComboBox(), numwinshoecbox);
             parametre2 = new RibbonTextBox();
             parametre2.TextChanged += parametre2_TextChanged;
-            tpsreelchekbox = NewCheckBox(tpsreelchekbox_Click);
-            multisynch = NewButton(multisynch_Click);
-            Stopbut = NewButton(Stopbut_Click);
-            Stopbut2 = NewButton(Stopbut2_Click);
-            traitement = NewButton(traitement_Click);
+            tpsreelchekbox = NewCheckBox(tpsreelchekbox_Click, SourceLangue.tempsreel);
+            multisynch = NewButton(multisynch_Click, SourceLangue.manipsimult);
+            Stopbut = NewButton(Stopbut_Click, SourceLangue.arretenr + " 1");
+            Stopbut2 = NewButton(Stopbut2_Click, SourceLangue.arretenr + " 2");
+            traitement = NewButton(traitement_Click, SourceLangue.traiter + " 1");
             traitprogressbar = new ProgressBar();
-            traitement2 = NewButton(traitement2_Click);
+            traitement2 = NewButton(traitement2_Click, SourceLangue.traiter + " 2");
             traitprogressbar2 = new ProgressBar();
-            effacebufferbut = NewPlainButton(effacebufferbut_Click);
+            effacebufferbut = NewPlainButton(effacebufferbut_Click, SourceLangue.raz3);
             nbtramelabel = new Label();
             nbtramelabel2 = new Label();
-            var commandeGroup = AddItems(new RibbonGroup(),
+            var commandeGroup = AddItems(new RibbonGroup { Header = SourceLangue.commandes },
                 menucommande, parametre1, Gobut, Gobut2, num_winshoe, parametre2, tpsreelchekbox,
                 multisynch, Stopbut, Stopbut2, traitement, traitprogressbar, traitement2,
                 traitprogressbar2, effacebufferbut, nbtramelabel, nbtramelabel2);
             
-            onlinebut = NewButton(onlinebut_Click);
-            offlinebut = NewButton(offlinebut_Click);
-            goonline = AddItems(NewSplitButton(onlinebut_Click), onlinebut, offlinebut);
-            StopGal = NewButton(StopGal_Click);
-            actiongroup = AddItems(new RibbonGroup(), goonline, StopGal);
+            onlinebut = NewButton(onlinebut_Click, SourceLangue.enronline);
+            offlinebut = NewButton(offlinebut_Click, SourceLangue.enroffline);
+            goonline = AddItems(NewSplitButton(onlinebut_Click, SourceLangue.enronline), onlinebut, offlinebut);
+            goonline.SetBinding(RibbonSplitButton.IsEnabledProperty, new Binding("Debenregistrbut"));
+            StopGal = NewButton(StopGal_Click, SourceLangue.arretenr);
+            StopGal.SetBinding(RibbonButton.IsEnabledProperty, new Binding("Finenregistrbut"));
+            actiongroup = AddItems(new RibbonGroup { Header = SourceLangue.enregistrement }, goonline, StopGal);
             
-            assisttelech = NewButton(assisttelech_Click);
+            assisttelech = NewButton(assisttelech_Click, SourceLangue.telecharg);
             fond_assistconnectbut = new ImageBrush();
-            assistconnect = NewButton(assistconnect_Click);
+            assistconnect = NewButton(assistconnect_Click, SourceLangue.assistpara);
             assistconnect.Background = fond_assistconnectbut;
-            assistconnexgroup = AddItems(new RibbonGroup(), assisttelech, assistconnect);
+            assistconnexgroup = AddItems(new RibbonGroup { Header = SourceLangue.connexion }, assisttelech, assistconnect);
+            assistconnexgroup.SetBinding(RibbonGroup.IsEnabledProperty, new Binding("Assistantconnexiongroup"));
             
-            this.Video = NewButton(Video_Click);
-            video_capture = AddItems(new RibbonGroup(), this.Video);
-            MesureTab = AddItems(new RibbonTab(),
+            this.Video = NewButton(Video_Click, SourceLangue.video);
+            video_capture = AddItems(new RibbonGroup { Header = SourceLangue.video }, this.Video);
+            MesureTab = AddItems(new RibbonTab { Header = SourceLangue.mesure },
                 connexionGroup, commandeGroup, actiongroup, assistconnexgroup, video_capture);
             MesureTab.Tag = "2";
+            MesureTab.SetBinding(RibbonTab.IsEnabledProperty, new Binding("Mesuretabenable"));
             
             // Onglet analyse
-            ouvparbdd = NewButton(ouvparbdd_Click);
-            var importSplit = AddItems(NewSplitButton(importcsv_Click),
-                NewButton(importcsv_Click), NewButton(Inclurebdd_Click), NewButton(exportcsv_Click));
-            traitementandroid = NewButton(traitementandroid_Click);
-            assisttelechandroid = NewButton(telechandroid_Click);
-            var androidSplit = AddItems(NewSplitButton(traitementandroid_Click),
-                traitementandroid, NewButton(Inclurebdd_Click), assisttelechandroid);
-            ajoutrapport = NewButton(ajoutrapport_Click);
-            var fichierGroup = AddItems(new RibbonGroup(), ouvparbdd, importSplit, androidSplit, ajoutrapport);
+            ouvparbdd = NewButton(ouvparbdd_Click, SourceLangue.ouvbdd);
+            var importSplit = AddItems(NewSplitButton(importcsv_Click, SourceLangue.importcsv),
+                NewButton(importcsv_Click, SourceLangue.importcsv), NewButton(Inclurebdd_Click, SourceLangue.ajoutbdd),
+                NewButton(exportcsv_Click, SourceLangue.exportcsv));
+            traitementandroid = NewButton(traitementandroid_Click, SourceLangue.memsmartphone);
+            assisttelechandroid = NewButton(telechandroid_Click, SourceLangue.telechsmatphone);
+            var androidSplit = AddItems(NewSplitButton(traitementandroid_Click, SourceLangue.smartphone),
+                traitementandroid, NewButton(Inclurebdd_Click, SourceLangue.ajoutbdd), assisttelechandroid);
+            ajoutrapport = NewButton(ajoutrapport_Click, SourceLangue.ajoutrapport);
+            var fichierGroup = AddItems(new RibbonGroup { Header = SourceLangue.mesures }, ouvparbdd, importSplit, androidSplit, ajoutrapport);
             
-            rogner = NewButton(rogner_Click);
-            detectpas = NewButton(detectpas_Click);
+            rogner = NewButton(rogner_Click, SourceLangue.rogner);
+            detectpas = NewButton(detectpas_Click, SourceLangue.detectpas2);
             W_1 = NewCheckBox(checkvoies_Click);
             W_2 = NewCheckBox(checkvoies_Click);
             W_3 = NewCheckBox(checkvoies_Click);
@@ -492,29 +503,30 @@ namespace Winshoes_wpf {
             W_16 = NewCheckBox(checkvoies_Click);
             W_17 = NewCheckBox(checkvoies_Click);
             W_18 = NewCheckBox(checkvoies_Click);
-            deselectvoiesbut = NewButton(deselectvoiesbut_Click);
-            voiesselectpanel = AddItems(NewSplitButton(voiesselectpanel_Click),
+            deselectvoiesbut = NewButton(deselectvoiesbut_Click, SourceLangue.deselect);
+            voiesselectpanel = AddItems(NewSplitButton(voiesselectpanel_Click, SourceLangue.capteur),
                 W_1, W_2, W_3, W_4, W_5, W_6, W_7, W_8, W_9, W_10, W_11, W_12, W_13, W_14, W_15, W_16,
                 W_17, W_18, deselectvoiesbut);
-            // graphaffichselection lit le numero de voie dans le nom : W_1 ... W_18.
+            // graphaffichselection lit le numero de voie dans le nom : W_1 ... W_18 ; le texte est celui de sa courbe (G-1 ... D-9).
             for (int i = 0; i < 18; i++) {
                 ((CheckBox)voiesselectpanel.Items[i]).Name = "W_" + (i + 1);
+                ((CheckBox)voiesselectpanel.Items[i]).Content = (i < 9 ? SourceLangue.g : SourceLangue.d) + "-" + (i % 9 + 1);
             }
-            zoomauto = NewButton(zoomauto_Click);
-            Yauto = NewButton(Yauto_Click);
-            var traitementGroup = AddItems(new RibbonGroup(), rogner, detectpas, voiesselectpanel, zoomauto, Yauto);
+            zoomauto = NewButton(zoomauto_Click, SourceLangue.zoomout);
+            Yauto = NewButton(Yauto_Click, SourceLangue.ajusty);
+            var traitementGroup = AddItems(new RibbonGroup { Header = SourceLangue.selection }, rogner, detectpas, voiesselectpanel, zoomauto, Yauto);
             
-            bary3Denable = new RibbonCheckBox();
+            bary3Denable = new RibbonCheckBox { Label = SourceLangue.bary3d };
             bary3Denable.SetBinding(RibbonCheckBox.IsCheckedProperty, new System.Windows.Data.Binding("Bary3D") { Mode = System.Windows.Data.BindingMode.TwoWay });
-            graph2dcheck = NewRibbonCheckBox(graphcheck_Click);
-            graph3dcheck = NewRibbonCheckBox(graphcheck_Click);
-            Centrepresscheck = NewRibbonCheckBox(Centrepresscheck_Click);
-            var affichageGroup = AddItems(new RibbonGroup(), bary3Denable, graph2dcheck, graph3dcheck, Centrepresscheck);
+            graph2dcheck = NewRibbonCheckBox(graphcheck_Click, SourceLangue.graphique);
+            graph3dcheck = NewRibbonCheckBox(graphcheck_Click, SourceLangue.vue3d);
+            Centrepresscheck = NewRibbonCheckBox(Centrepresscheck_Click, SourceLangue.centrepression);
+            var affichageGroup = AddItems(new RibbonGroup { Header = SourceLangue.options }, bary3Denable, graph2dcheck, graph3dcheck, Centrepresscheck);
             
-            button1 = NewPlainButton(button1_Click);
-            button2 = NewPlainButton(button2_Click);
-            synchrobut = NewButton(synchrobut_Click);
-            passebasbut2 = NewPlainButton(passebasbut2_Click);
+            button1 = NewPlainButton(button1_Click, SourceLangue.effacegraph);
+            button2 = NewPlainButton(button2_Click, null);
+            synchrobut = NewButton(synchrobut_Click, SourceLangue.resynchro);
+            passebasbut2 = NewPlainButton(passebasbut2_Click, SourceLangue.appliquer);
             var filtreCategory = new RibbonGalleryCategory();
             foreach (string filtre in new[] { "Quick_lowpass", "Lowpass_2pass", "PolyRegress" }) {
                 filtreCategory.Items.Add(new RibbonGalleryItem { Content = filtre });
@@ -522,82 +534,90 @@ namespace Winshoes_wpf {
             filtretypecombbox = AddItems(new RibbonComboBox(), AddItems(new RibbonGallery(), filtreCategory));
             voie = new TextBox();
             coeffiltre = new TextBox();
-            var filtreGroup = AddItems(new RibbonGroup(),
+            var filtreGroup = AddItems(new RibbonGroup { Header = SourceLangue.filtre },
                 button1, button2, synchrobut, passebasbut2, filtretypecombbox, voie, coeffiltre);
             
-            playbut = NewButton(playbut_Click);
-            Pausebut = NewButton(Pausebut_Click);
-            imageprecbut = NewButton(imageprecbut_Click);
-            imagesuivbut = NewButton(imagesuivbut_Click);
-            vitesselecture = new Slider();
+            playbut = NewButton(playbut_Click, SourceLangue.liremesure);
+            Pausebut = NewButton(Pausebut_Click, SourceLangue.pause);
+            imageprecbut = NewButton(imageprecbut_Click, SourceLangue.imageprec);
+            imagesuivbut = NewButton(imagesuivbut_Click, SourceLangue.imagesuiv);
+            // Vitesse en % : 100 (la valeur que pose MainWinshoe) est la lecture en temps reel ; le timer lit Vitesselecture.
+            vitesselecture = new Slider { Maximum = 100, ToolTip = SourceLangue.vitesse };
+            vitesselecture.SetBinding(Slider.ValueProperty, new Binding("Vitesselecture") { Mode = BindingMode.TwoWay });
             vitesselecture.ValueChanged += vitesselecture_ValueChanged;
             vitlectlbl = new Run();
-            var lectureGroup = AddItems(new RibbonGroup(),
+            vitlectlbl.SetBinding(Run.TextProperty, new Binding("Vitesselecturelbl") { Mode = BindingMode.OneWay });
+            var lectureGroup = AddItems(new RibbonGroup { Header = SourceLangue.lecture },
                 playbut, Pausebut, imageprecbut, imagesuivbut, vitesselecture, new TextBlock(vitlectlbl));
             
-            tempstrait = NewButton(tempstrait_Click);
-            maxpression = NewButton(maxpression_Click);
-            moyennepression = NewButton(moyennepression_Click);
-            moyenneparcapt = NewButton(moyenneparcapt_Click);
-            pulse = NewButton(Impulse_Click);
-            presssplitbut = AddItems(new RibbonSplitButton(), maxpression, moyennepression, moyenneparcapt, pulse);
-            Barysplitbut = AddItems(NewSplitButton(cdep_Click),
-                NewButton(cdep_Click), NewButton(Xftemps_Click), NewButton(Yftemps_Click));
-            papillon = NewButton(papillon_Click);
-            var resultatGroup = AddItems(new RibbonGroup(), tempstrait, presssplitbut, Barysplitbut, papillon);
+            tempstrait = NewButton(tempstrait_Click, SourceLangue.tempsactivation);
+            maxpression = NewButton(maxpression_Click, SourceLangue.maxparcapt);
+            moyennepression = NewButton(moyennepression_Click, SourceLangue.moycaptpied);
+            moyenneparcapt = NewButton(moyenneparcapt_Click, SourceLangue.moyparcapt);
+            pulse = NewButton(Impulse_Click, SourceLangue.impulse);
+            presssplitbut = AddItems(new RibbonSplitButton { Label = SourceLangue.mesurechaqcapt }, maxpression, moyennepression, moyenneparcapt, pulse);
+            Barysplitbut = AddItems(NewSplitButton(cdep_Click, SourceLangue.posbaryxy),
+                NewButton(cdep_Click, SourceLangue.baryfx), NewButton(Xftemps_Click, SourceLangue.baryxft),
+                NewButton(Yftemps_Click, SourceLangue.baryyft));
+            papillon = NewButton(papillon_Click, SourceLangue.positionbarytotal);
+            var resultatGroup = AddItems(new RibbonGroup { Header = SourceLangue.resultats }, tempstrait, presssplitbut, Barysplitbut, papillon);
             
-            ouvrvideo = NewButton(ouvrvideo_Click);
-            videoenable = new RibbonCheckBox();
+            ouvrvideo = NewButton(ouvrvideo_Click, SourceLangue.videoadd);
+            videoenable = new RibbonCheckBox { Label = SourceLangue.afflectvideo };
             videoenable.SetBinding(RibbonCheckBox.IsCheckedProperty, new System.Windows.Data.Binding("Videoenable") { Mode = System.Windows.Data.BindingMode.TwoWay });
-            videocontrole = new RibbonCheckBox();
+            videocontrole = new RibbonCheckBox { Label = SourceLangue.videocont };
             videocontrole.SetBinding(RibbonCheckBox.IsCheckedProperty, new System.Windows.Data.Binding("Videocontrol") { Mode = System.Windows.Data.BindingMode.TwoWay });
-            synchronisation = NewButton(synchronisation_Click);
-            var videoGroup = AddItems(new RibbonGroup(), ouvrvideo, videoenable, videocontrole, synchronisation);
-            AnalyseTab = AddItems(new RibbonTab(),
+            synchronisation = NewButton(synchronisation_Click, SourceLangue.videosynch);
+            var videoGroup = AddItems(new RibbonGroup { Header = SourceLangue.video }, ouvrvideo, videoenable, videocontrole, synchronisation);
+            AnalyseTab = AddItems(new RibbonTab { Header = SourceLangue.analyse },
                 fichierGroup, traitementGroup, affichageGroup, filtreGroup, lectureGroup, resultatGroup, videoGroup);
             AnalyseTab.Tag = "3";
+            AnalyseTab.SetBinding(RibbonTab.IsEnabledProperty, new Binding("Analysetabenable"));
             
             // Onglet comparaison
-            ouverturemultiple = NewButton(ouverturemultiple_Click);
-            ajoutrapportcomp = NewButton(ajoutrapportcomp_Click);
-            var fichierCompGroup = AddItems(new RibbonGroup(), ouverturemultiple, ajoutrapportcomp);
+            ouverturemultiple = NewButton(ouverturemultiple_Click, SourceLangue.chargmescomp);
+            ajoutrapportcomp = NewButton(ajoutrapportcomp_Click, SourceLangue.ajoutrapport);
+            var fichierCompGroup = AddItems(new RibbonGroup { Header = SourceLangue.mesures }, ouverturemultiple, ajoutrapportcomp);
             
-            rogner2 = NewButton(rogner_Click);
-            multimodecheckbx = NewRibbonCheckBox(multimodecheckbx_Click);
-            deselectvoiesbut2 = NewButton(deselectvoiesbut_Click);
-            zoomauto2 = NewButton(zoomauto_Click);
-            Yauto2 = NewButton(Yauto_Click);
-            var traitementCompGroup = AddItems(new RibbonGroup(),
+            rogner2 = NewButton(rogner_Click, SourceLangue.rogner);
+            multimodecheckbx = NewRibbonCheckBox(multimodecheckbx_Click, SourceLangue.simultane);
+            deselectvoiesbut2 = NewButton(deselectvoiesbut_Click, SourceLangue.deselect);
+            zoomauto2 = NewButton(zoomauto_Click, SourceLangue.zoomout);
+            Yauto2 = NewButton(Yauto_Click, SourceLangue.ajusty);
+            var traitementCompGroup = AddItems(new RibbonGroup { Header = SourceLangue.selection },
                 rogner2, multimodecheckbx, deselectvoiesbut2, zoomauto2, Yauto2);
             
-            playbutcomp = NewButton(playbutcomp_Click);
-            Pausebutcomp = NewButton(Pausebut_Click);
-            vitesselecturecomp = new Slider();
+            playbutcomp = NewButton(playbutcomp_Click, SourceLangue.liremesure);
+            Pausebutcomp = NewButton(Pausebut_Click, SourceLangue.pause);
+            vitesselecturecomp = new Slider { Maximum = 100, ToolTip = SourceLangue.vitesse };
+            vitesselecturecomp.SetBinding(Slider.ValueProperty, new Binding("Vitesselecture") { Mode = BindingMode.TwoWay });
             vitesselecturecomp.ValueChanged += vitesselecturecomp_ValueChanged;
             vitlectlblcomp = new Run();
-            var lectureCompGroup = AddItems(new RibbonGroup(),
+            var lectureCompGroup = AddItems(new RibbonGroup { Header = SourceLangue.lecture },
                 playbutcomp, Pausebutcomp, vitesselecturecomp, new TextBlock(vitlectlblcomp));
             
-            tempstraitcomp = NewButton(tempstraitcomp_Click);
-            moyennepressioncom = NewButton(moyennepressioncom_Click);
-            moyenneparcaptcomp = NewButton(moyenneparcaptcomp_Click);
-            impulsepulsecomp = NewButton(impulsepulsecomp_Click);
-            moyenpresssplitbutcomp = AddItems(NewSplitButton(moyennepressioncom_Click),
+            tempstraitcomp = NewButton(tempstraitcomp_Click, SourceLangue.tempsactivation);
+            moyennepressioncom = NewButton(moyennepressioncom_Click, SourceLangue.moycaptpied);
+            moyenneparcaptcomp = NewButton(moyenneparcaptcomp_Click, SourceLangue.moyparcapt);
+            impulsepulsecomp = NewButton(impulsepulsecomp_Click, SourceLangue.impulse);
+            moyenpresssplitbutcomp = AddItems(NewSplitButton(moyennepressioncom_Click, SourceLangue.moycaptpied),
                 moyennepressioncom, moyenneparcaptcomp, impulsepulsecomp);
-            papilloncomp = NewButton(papilloncomp_Click);
-            var resultatCompGroup = AddItems(new RibbonGroup(), tempstraitcomp, moyenpresssplitbutcomp, papilloncomp);
-            comparaisonTab = AddItems(new RibbonTab(),
+            papilloncomp = NewButton(papilloncomp_Click, SourceLangue.positionbarytotal);
+            var resultatCompGroup = AddItems(new RibbonGroup { Header = SourceLangue.resultats }, tempstraitcomp, moyenpresssplitbutcomp, papilloncomp);
+            comparaisonTab = AddItems(new RibbonTab { Header = SourceLangue.comparaison },
                 fichierCompGroup, traitementCompGroup, lectureCompGroup, resultatCompGroup);
             comparaisonTab.Tag = "4";
+            comparaisonTab.SetBinding(RibbonTab.IsEnabledProperty, new Binding("Comparaisontabenable"));
             
             // Onglet rapport
-            imprim = NewButton(imprim_Click);
-            ajoutrapexam = NewButton(ajoutrapexam_Click);
-            supprimpression = NewButton(supprimpression_Click);
-            ajoutcommentimpress = NewButton(ajoutcommentimpress_Click);
-            RaportTab = AddItems(new RibbonTab(),
-                AddItems(new RibbonGroup(), imprim, ajoutrapexam, supprimpression, ajoutcommentimpress));
+            imprim = NewButton(imprim_Click, SourceLangue.imprimer);
+            ajoutrapexam = NewButton(ajoutrapexam_Click, SourceLangue.ajoutrapexam);
+            supprimpression = NewButton(supprimpression_Click, SourceLangue.supprillustr);
+            ajoutcommentimpress = NewButton(ajoutcommentimpress_Click, SourceLangue.ajoutcomment);
+            RaportTab = AddItems(new RibbonTab { Header = SourceLangue.rapport },
+                AddItems(new RibbonGroup { Header = SourceLangue.rapport }, imprim, ajoutrapexam, supprimpression, ajoutcommentimpress));
             RaportTab.Tag = "5";
+            RaportTab.SetBinding(RibbonTab.IsEnabledProperty, new Binding("Rapporttabenable"));
             
             AddItems(ribbon1, PatientTab, ExamenTab, MesureTab, AnalyseTab, comparaisonTab, RaportTab);
             
@@ -624,10 +644,11 @@ namespace Winshoes_wpf {
             analysegrid.Children.Add(progressanalyse);
             analysegrid.Children.Add(progressanalyse2);
             
-            minitemps = new Rectangle();
-            borddroit = new Image();
-            bordgauche = new Image();
-            laminiature = new Grid();
+            // miniaturetemps place les bords depuis la gauche de laminiature, minitemps centre dedans : il lui faut leurs Width.
+            minitemps = new Rectangle { Width = 100, Height = 10 };
+            borddroit = new Image { Width = 10, Height = 20, HorizontalAlignment = HorizontalAlignment.Left };
+            bordgauche = new Image { Width = 10, Height = 20, HorizontalAlignment = HorizontalAlignment.Left };
+            laminiature = new Grid { Width = 120, Height = 30 };
             laminiature.Children.Add(minitemps);
             laminiature.Children.Add(borddroit);
             laminiature.Children.Add(bordgauche);
@@ -671,38 +692,44 @@ namespace Winshoes_wpf {
             return control;
         }
         
-        private static RibbonButton NewButton(RoutedEventHandler click) {
+        private static RibbonButton NewButton(RoutedEventHandler click, string texte) {
             var button = new RibbonButton();
+            button.Label = texte;
             button.Click += click;
             return button;
         }
         
-        private static RibbonApplicationMenuItem NewMenuItem(RoutedEventHandler click) {
+        private static RibbonApplicationMenuItem NewMenuItem(RoutedEventHandler click, string texte) {
             var menuItem = new RibbonApplicationMenuItem();
+            menuItem.Header = texte;
             menuItem.Click += click;
             return menuItem;
         }
         
-        private static RibbonSplitButton NewSplitButton(RoutedEventHandler click) {
+        private static RibbonSplitButton NewSplitButton(RoutedEventHandler click, string texte) {
             var splitButton = new RibbonSplitButton();
+            splitButton.Label = texte;
             splitButton.Click += click;
             return splitButton;
         }
         
-        private static RibbonCheckBox NewRibbonCheckBox(RoutedEventHandler click) {
+        private static RibbonCheckBox NewRibbonCheckBox(RoutedEventHandler click, string texte) {
             var checkBox = new RibbonCheckBox();
+            checkBox.Label = texte;
             checkBox.Click += click;
             return checkBox;
         }
         
-        private static CheckBox NewCheckBox(RoutedEventHandler click) {
+        private static CheckBox NewCheckBox(RoutedEventHandler click, string texte = null) {
             var checkBox = new CheckBox();
+            checkBox.Content = texte;
             checkBox.Click += click;
             return checkBox;
         }
         
-        private static Button NewPlainButton(RoutedEventHandler click) {
+        private static Button NewPlainButton(RoutedEventHandler click, string texte) {
             var button = new Button();
+            button.Content = texte;
             button.Click += click;
             return button;
         }

@@ -295,6 +295,8 @@ namespace Winshoes_wpf
 
 			if (Winshoes_wpf.Properties.Settings.Default.systemeunite == "metrique")
 				typeunitecbox.SelectedIndex = 0;
+			else if (Winshoes_wpf.Properties.Settings.Default.systemeunite == "metriquesi")
+				typeunitecbox.SelectedIndex = 2;
 			else
 				typeunitecbox.SelectedIndex = 1;
 			valmax3Dtxtbxmainwds.Text = Winshoes_wpf.Properties.Settings.Default.valmaxechelle.ToString();

@@ -143,6 +143,8 @@ namespace Winshoes_wpf
             }
 
             InitializeComponent();
+            // Logo, adresse et nom du distributeur, lus apres appliquercodesecu.
+            DataContext = new SplashScreenViewModel();
 
             Mouse.OverrideCursor = Cursors.Wait;
 
