@@ -1370,8 +1370,8 @@ namespace Winshoes_wpf
             int a = (int)(Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Value * Varglobales.freqacq);
             int b = (int)(Varglobales.Lanalysecontrol.changetempslider2.UpperSlider.Value * Varglobales.freqacq);
             Double max = 0;
-            // The window is used only if it starts at or after sample 0 and ends at the latest
-            // after the last sample. Otherwise nothing is scanned.
+            // The window [a, b) is used only if it starts at or after sample 0 and b does not
+            // pass the data count. Otherwise nothing is scanned.
             if (a >= 0 & b <= cewinshoe.listedatabytetraite.Count)
             {
                 for (int k = a; k < b; k++)
