@@ -329,8 +329,8 @@ namespace BDD_winshoeV2
         {
           _contextEntity.ExamenSet.Add(cetexamen);
           lexamenuc.lexamucVM.Examens.Add(cetexamen);
-          _contextEntity.SaveChanges();
         }
+        _contextEntity.SaveChanges();
         creainitok = true;
       }
       else
@@ -539,8 +539,9 @@ namespace BDD_winshoeV2
         ExamenSet lexamen = new ExamenSet();
         lexamen.Date = DateTime.Now;
         // The exam takes its patient from the patient screen, not from
-        // lencapsulVM.LePatientCourant.
-        lexamen.PatientSet = lepatientuc.lepatientucVM.LePatientCourant;
+        // lencapsulVM.LePatientCourant, as found in the current context (Cancel replaces it).
+        PatientSet lepatient = lepatientuc.lepatientucVM.LePatientCourant;
+        lexamen.PatientSet = (lepatient == null) ? null : _contextEntity.PatientSet.Find(lepatient.PatientId);
         lexamenuc.lexamucVM.LexamenCourant = lexamen;
         lexamenuc.lexamucVM.Modifiable = true;
         lencapsulVM.Doitvalider = true;

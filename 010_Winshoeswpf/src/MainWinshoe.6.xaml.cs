@@ -606,6 +606,7 @@ namespace Winshoes_wpf
             contentcontrolgal.Content = null;
             _contextEntity = new ZalvaNex.WinshoedatabaseEntities1();
             lepatientuc.lepatientucVM.Patients = null;
+            leMainWindowVM.LePatientCourant = null;
             patientuc();
             lepatientuc.lepatientucVM.Modifiable = false;
             leMainWindowVM.Doitvalider = false;
@@ -696,6 +697,7 @@ namespace Winshoes_wpf
                     {
                         foreach (var item in resultrecherche) _contextEntity.ExamenSet.Remove(item);
                         _contextEntity.SaveChanges();
+                        leMainWindowVM.Lexamencourant = null;
                         nouvexamuc();
                     }
 

@@ -193,6 +193,7 @@ namespace Winshoes_wpf
             contentcontrolgal.Content = null;
             RejectChanges();
             lexamenuc.lexamucVM.Examens = null;
+            leMainWindowVM.Lexamencourant = null;
             nouvexamuc();
             lepatientuc.lepatientucVM.Modifiable = false;
             leMainWindowVM.Doitvalider = false;

@@ -240,6 +240,8 @@ namespace Winshoes_wpf
                             // get reloads it from the context.
                             lepraticienVM.Praticiens = null;
                             var lespraticiens = lepraticienVM.Praticiens;
+                            // The reload makes the ComboBox write null; the session's own account becomes current again.
+                            lepraticienVM.Praticiencourant = lepraticienVM.Praticiendelasession;
                         }
                     }
                 }

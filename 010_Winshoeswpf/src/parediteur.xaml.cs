@@ -75,7 +75,9 @@ namespace Winshoes_wpf
     {
       Properties.Settings.Default.numcomSynchrodev = numcomsynchrotxtbx.Text;
       // The setting keeps only the number and the port name adds the prefix, so "3" gives "COM3".
-      Varglobales.lesynchrdevice.serialPort1.PortName = "COM" + numcomsynchrotxtbx.Text;
+      // SerialPort refuses a new name while open: the saved number then applies when this window
+      // opens with the port closed, or at the next start.
+      if (!Varglobales.lesynchrdevice.serialPort1.IsOpen) Varglobales.lesynchrdevice.serialPort1.PortName = "COM" + numcomsynchrotxtbx.Text;
       Properties.Settings.Default.Save();
     }
 
