@@ -1043,7 +1043,7 @@ namespace Winshoes_wpf
 
             Varglobales.legraph2D.grillegraph1.Children.Clear();
             Varglobales.legraph2D.modemanipulation = Modegraph.Modemanipulation.BARGRAPH;
-            Varglobales.legraph2D.modeanalyse = Modegraph.Modeanalyse.MOYPRESSCAPT;
+            Varglobales.legraph2D.modeanalyse = (moyoumax == 1) ? Modegraph.Modeanalyse.MAXPRESSIONCAPT : Modegraph.Modeanalyse.MOYPRESSCAPT;
             Chart lechart = new ChartClassique(true, false);
             lechart.AnimationEnabled = animation;
             if (moyoumax == 0) lechart.Titles[0].Text = lemanagerderesources.GetString("moyparcapt");

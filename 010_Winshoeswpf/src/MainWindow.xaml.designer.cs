@@ -520,6 +520,7 @@ namespace Winshoes_wpf {
             bary3Denable.SetBinding(RibbonCheckBox.IsCheckedProperty, new System.Windows.Data.Binding("Bary3D") { Mode = System.Windows.Data.BindingMode.TwoWay });
             graph2dcheck = NewRibbonCheckBox(graphcheck_Click, SourceLangue.graphique);
             graph3dcheck = NewRibbonCheckBox(graphcheck_Click, SourceLangue.vue3d);
+            graph2dcheck.IsChecked = graph3dcheck.IsChecked = true;
             Centrepresscheck = NewRibbonCheckBox(Centrepresscheck_Click, SourceLangue.centrepression);
             var affichageGroup = AddItems(new RibbonGroup { Header = SourceLangue.options }, bary3Denable, graph2dcheck, graph3dcheck, Centrepresscheck);
             
@@ -528,7 +529,7 @@ namespace Winshoes_wpf {
             synchrobut = NewButton(synchrobut_Click, SourceLangue.resynchro);
             passebasbut2 = NewPlainButton(passebasbut2_Click, SourceLangue.appliquer);
             var filtreCategory = new RibbonGalleryCategory();
-            foreach (string filtre in new[] { "Quick_lowpass", "Lowpass_2pass", "PolyRegress" }) {
+            foreach (string filtre in new[] { "Quick_lowpass", "Lowpass_2pass", "PolyRegress", "Derivation" }) {
                 filtreCategory.Items.Add(new RibbonGalleryItem { Content = filtre });
             }
             filtretypecombbox = AddItems(new RibbonComboBox(), AddItems(new RibbonGallery(), filtreCategory));
@@ -542,7 +543,7 @@ namespace Winshoes_wpf {
             imageprecbut = NewButton(imageprecbut_Click, SourceLangue.imageprec);
             imagesuivbut = NewButton(imagesuivbut_Click, SourceLangue.imagesuiv);
             // Vitesse en % : 100 (la valeur que pose MainWinshoe) est la lecture en temps reel ; le timer lit Vitesselecture.
-            vitesselecture = new Slider { Maximum = 100, ToolTip = SourceLangue.vitesse };
+            vitesselecture = new Slider { Width = 100, Maximum = 100, ToolTip = SourceLangue.vitesse };
             vitesselecture.SetBinding(Slider.ValueProperty, new Binding("Vitesselecture") { Mode = BindingMode.TwoWay });
             vitesselecture.ValueChanged += vitesselecture_ValueChanged;
             vitlectlbl = new Run();
@@ -589,7 +590,7 @@ namespace Winshoes_wpf {
             
             playbutcomp = NewButton(playbutcomp_Click, SourceLangue.liremesure);
             Pausebutcomp = NewButton(Pausebut_Click, SourceLangue.pause);
-            vitesselecturecomp = new Slider { Maximum = 100, ToolTip = SourceLangue.vitesse };
+            vitesselecturecomp = new Slider { Width = 100, Maximum = 100, ToolTip = SourceLangue.vitesse };
             vitesselecturecomp.SetBinding(Slider.ValueProperty, new Binding("Vitesselecture") { Mode = BindingMode.TwoWay });
             vitesselecturecomp.ValueChanged += vitesselecturecomp_ValueChanged;
             vitlectlblcomp = new Run();
@@ -645,7 +646,7 @@ namespace Winshoes_wpf {
             analysegrid.Children.Add(progressanalyse2);
             
             // miniaturetemps place les bords depuis la gauche de laminiature, minitemps centre dedans : il lui faut leurs Width.
-            minitemps = new Rectangle { Width = 100, Height = 10 };
+            minitemps = new Rectangle { Width = 100, Height = 10, Fill = Brushes.SteelBlue };
             borddroit = new Image { Width = 10, Height = 20, HorizontalAlignment = HorizontalAlignment.Left };
             bordgauche = new Image { Width = 10, Height = 20, HorizontalAlignment = HorizontalAlignment.Left };
             laminiature = new Grid { Width = 120, Height = 30 };

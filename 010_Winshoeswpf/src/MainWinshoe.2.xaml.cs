@@ -501,10 +501,13 @@ namespace Winshoes_wpf
 			{
 				leMainWindowVM.superralentioupas();
 			}
-			// The slider bounds are stored on the measure as strings and mark the selected time
-			// window.
-			leMainWindowVM.Lamesurecourant.Cadremax = Varglobales.Lanalysecontrol.changetempslider2.UpperSlider.Value.ToString();
-			leMainWindowVM.Lamesurecourant.Cadremin = Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Value.ToString();
+			// The slider bounds are stored on the measure, when there is one, as strings and mark the
+			// selected time window.
+			if (leMainWindowVM.Lamesurecourant != null)
+			{
+				leMainWindowVM.Lamesurecourant.Cadremax = Varglobales.Lanalysecontrol.changetempslider2.UpperSlider.Value.ToString();
+				leMainWindowVM.Lamesurecourant.Cadremin = Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Value.ToString();
+			}
 			leMainWindowVM.Changementdansvisu=true;
 			Varglobales.leswinshoesparenregistrements[0].ValMaxEnregistrementSelect();
 		}

@@ -335,6 +335,9 @@ namespace Winshoes_wpf
         private void synchrobut_Click(object sender, RoutedEventArgs e)
         {
             Varglobales.leswinshoesparenregistrements[0].synchroniserpost();
+            Varglobales.leswinshoesparenregistrements[0].finaliserimport();
+            reactualisationenfants(true);
+            graphaffichselection();
         }
 
         private void multisynch_Click(object sender, RoutedEventArgs e)

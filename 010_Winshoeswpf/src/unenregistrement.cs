@@ -274,8 +274,6 @@ namespace Winshoes_wpf
                 lesdatas = lesdatas.Where(d => d.Acquisition != null).OrderBy(d => d.DataId).ToList();
 
                 viderdonnees();
-                LesWinshoes[0].lateralitecewinsh = "G"; LesWinshoes[0].indexdebvoie = 0;
-                LesWinshoes[1].lateralitecewinsh = "D"; LesWinshoes[1].indexdebvoie = 9;
                 bool[] semelleremplie = new bool[2];
                 foreach (ZalvaNex.DataSet ledataset in lesdatas)
                 {
@@ -479,7 +477,10 @@ namespace Winshoes_wpf
             foreach (Winshoe lewinshoe in LesWinshoes)
             {
                 lewinshoe.listedatabytetraite.Clear();
+                lewinshoe.leslimites.Clear();
             }
+            LesWinshoes[0].lateralitecewinsh = "G"; LesWinshoes[0].indexdebvoie = 0;
+            LesWinshoes[1].lateralitecewinsh = "D"; LesWinshoes[1].indexdebvoie = 9;
             triggernumtrame = new List<int>();
         }
 
