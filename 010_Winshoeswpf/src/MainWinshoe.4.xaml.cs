@@ -51,6 +51,7 @@ namespace Winshoes_wpf
                 // Child views are refreshed before the graph is redrawn, because the redraw reads
                 // what they hold.
                 reactualisationenfants(true);
+                paraaffichagegraph(true, true);
                 graphaffichselection();
                 Mouse.OverrideCursor = null;
             
@@ -74,6 +75,7 @@ namespace Winshoes_wpf
             }
             Varglobales.leswinshoesparenregistrements[0].finaliserimport();
             reactualisationenfants(true);
+            paraaffichagegraph(true, true);
             graphaffichselection();
             Mouse.OverrideCursor = null;
            

@@ -620,6 +620,7 @@ namespace Winshoes_wpf
             var isOkPushed = Connectwindow.ShowDialog();
             if (isOkPushed == true)
             {
+                Varglobales.Lamesurecontrol.lamesureVM.typevideo = Connectwindow.lesplashconnVM.Typevideo;
                 actiongroup.IsEnabled = true;
                 actiongroup.Opacity = 1.0;
                 AffichInfoCoteWinshoe();

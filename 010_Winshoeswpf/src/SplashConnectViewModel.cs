@@ -79,7 +79,7 @@ namespace Winshoes_wpf
         public bool Typevideowebcam
         {
             get { return Typevideo == 2; }
-            set { if (value) Typevideo = 2; }
+            set { if (value) { Typevideo = 2; initwebcam(); } }
         }
 
         public bool Typevideoaucune

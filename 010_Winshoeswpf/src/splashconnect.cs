@@ -1040,6 +1040,7 @@ namespace Winshoes_wpf
         private void Window_Closed(object sender, EventArgs e)
         {
             Mouse.OverrideCursor = null;
+            if (lesplashconnVM.Imagewebcam != null) lesplashconnVM.Imagewebcam.arretwebcams();
         }
 
         private void Detectauto_but_Click(object sender, RoutedEventArgs e)
@@ -1389,7 +1390,7 @@ namespace Winshoes_wpf
                 TabItem tabitem = (TabItem)tabcontrol.SelectedItem;
                 if (tabitem.Name == "tabvideo")
                 {
-                    // The webcams are started only when the video tab opens with webcam type 2.
+                    // The webcams start when the video tab opens with webcam type 2, or when Webcam is ticked.
                     if (lesplashconnVM.Typevideo == 2) { lesplashconnVM.initwebcam(); }
 
                 }

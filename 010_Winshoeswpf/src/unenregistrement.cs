@@ -68,12 +68,13 @@ namespace Winshoes_wpf
         #region affichage
 
         // en direct, le thread du pilote vient de mettre la trame moyennée dans ValeurDesCapteurs :
-        // les vues sont animées sur le thread de l'interface, à l'échelle 3D
+        // les barres 3D, que montre toujours l'onglet mesure, sont animées sur le thread de
+        // l'interface, à l'échelle 3D
         private void semelle_NouvDataEvent(object sender, StringEventArgs e)
         {
             if (e.Text != "Nouvelles datas") return;
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
-                GestionAnimationCapteur(LesWinshoes, VisuType, paracapteursCetEnregistrement.Valmaxechelle3D)));
+                GestionAnimationCapteur(LesWinshoes, 1, paracapteursCetEnregistrement.Valmaxechelle3D)));
         }
 
         /// <summary>
