@@ -372,11 +372,13 @@ namespace Winshoes_wpf
         public void afficherlespressions(bool effacergraphique = true)
         {
             parametrernbgraphbinaire(10);
+            // effacergraph leaves a blank chart in grillegraph1; it is cleared after it so the
+            // curve chart is the only child, at index 0.
+            if (effacergraphique) Varglobales.effacergraph(false);
             Varglobales.legraph2D.grillegraph1.Children.Clear();
             Varglobales.legraph2D.modemanipulation = Modegraph.Modemanipulation.COURBETEMPS;
             Varglobales.legraph2D.modeanalyse = Modegraph.Modeanalyse.PRESSIONCAPT;
             String capteur = "";
-            if (effacergraphique) Varglobales.effacergraph(false);
             if (Varglobales.numgraph3Dactif >= 0)
             {
                 Chart lechart = new ChartClassique(true, true);

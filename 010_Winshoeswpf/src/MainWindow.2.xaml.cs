@@ -389,6 +389,7 @@ namespace Winshoes_wpf
                     
                     Varglobales.leswinshoesparenregistrements[0].legraph3D.cachertoutesbarres3D(false);
                     Varglobales.leswinshoesparenregistrements[0].legraph3D.cachercdp3D();
+                    Changerlavisu(Varglobales.leswinshoesparenregistrements[0].VisuType);
 
 
                     Varglobales.leswinshoesparenregistrements[0].nomfichierorigine = string.Format("{0} {1} . {2}   // " + lemanagerderesources.GetString("informations") + ": {3}",

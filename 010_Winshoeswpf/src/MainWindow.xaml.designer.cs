@@ -533,8 +533,9 @@ namespace Winshoes_wpf {
                 filtreCategory.Items.Add(new RibbonGalleryItem { Content = filtre });
             }
             filtretypecombbox = AddItems(new RibbonComboBox(), AddItems(new RibbonGallery(), filtreCategory));
-            voie = new TextBox();
-            coeffiltre = new TextBox();
+            // Apply lit ces deux nombres : la voie filtree et, pour la moyenne mobile, sa largeur (8 comme Quick_lowpass).
+            voie = new TextBox { Width = 40, Text = "1", ToolTip = SourceLangue.numcapt };
+            coeffiltre = new TextBox { Width = 40, Text = "8" };
             var filtreGroup = AddItems(new RibbonGroup { Header = SourceLangue.filtre },
                 button1, button2, synchrobut, passebasbut2, filtretypecombbox, voie, coeffiltre);
             

@@ -337,6 +337,7 @@ namespace Winshoes_wpf
 					
 				case "2":
 					leMainWindowVM.Pretaenrwinshoe = false;
+					Varglobales.Lamesurecontrol.lamesureVM.WebcamPreviewMesure?.arretwebcams();
 					Varglobales.Lamesurecontrol = new mesurecontrol(_contextEntity, leMainWindowVM.Lexamencourant);
 					Varglobales.Lamesurecontrol.mesureControlGraphaffich.Content = null;
 					Varglobales.Lanalysecontrol.Graphaffichanalyse.Content = null;

@@ -365,6 +365,8 @@ namespace Winshoes_wpf
 
                         break;
                     case 1:
+                        // The camera was driven at the start only when Video was on.
+                        if (!leMainWindowVM.EnrVideo_Winshoe) break;
                         //récupération vidéo :
 
                         GoproLink.commandepourgopro(GoproAssembly.GoproCommandList.GoprocommandToString(GoproAssembly.nomdecommande.ABON_MODE_VIDEO));//arret enregistement

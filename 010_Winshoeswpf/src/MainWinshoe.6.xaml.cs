@@ -261,12 +261,9 @@ namespace Winshoes_wpf
 
         private void impulsepulsecomp_Click(object sender, RoutedEventArgs e)
         {
-            if (Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count > 0)
-            {
                 Varglobales.legraph2D.modemanipulation = Modegraph.Modemanipulation.BARGRAPH;
                 Varglobales.legraph2D.modeanalyse = Modegraph.Modeanalyse.IMPULSE;
                 graph2Dautomatique(Personnalisation.parametresactifs.LesAnimations2D);
-            }
         }
 
         #endregion //Events

@@ -307,6 +307,7 @@ namespace Winshoes_wpf
                 StatusLabel1.Content = Varglobales.leswinshoesparenregistrements[0].commentaire.Replace(System.Environment.NewLine, ".");
                 effacerfondsliderappui();
                 Varglobales.leswinshoesparenregistrements[0].legraph3D.cachertoutesbarres3D(false);
+                Changerlavisu(Varglobales.leswinshoesparenregistrements[0].VisuType);
                 reactualisationenfants();
                 // The 2D averages are computed on the active recording, not on recording 0, which
                 // differ when numgraph3Dactif is not 0.
@@ -580,6 +581,7 @@ namespace Winshoes_wpf
                     Varglobales.lerapport.bilanaimprimer.Children.Remove(Varglobales.lerapport.imageaimprimselected);
                     if(result<Varglobales.Listeimagesaimprimer.Count)
                         {
+                        if (Varglobales.Listeimagesaimprimer[result].Limagestream != null) Varglobales.Listeimagesaimprimer[result].Limagestream.Close();
                         Varglobales.Listeimagesaimprimer.RemoveAt(result);
                         }
                     }
