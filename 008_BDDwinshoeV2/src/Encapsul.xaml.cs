@@ -609,6 +609,9 @@ namespace BDD_winshoeV2
           usercontrolgeneral.Content = null;
           _contextEntity = new WinshoedatabaseEntities1();
           UtilitairesBDD.ChangeDatabase(_contextEntity, null, null, utilisa, Newmdp, true, "WinshoedatabaseEntities1");
+          // The patient screen is rebuilt on the new context, with the same patient current.
+          nouvpatientuc();
+          if (lencapsulVM.LePatientCourant != null) lepatientuc.lepatientucVM.LePatientCourant = _contextEntity.PatientSet.Find(lencapsulVM.LePatientCourant.PatientId);
           nouvexamuc();
           lepatientuc.lepatientucVM.Modifiable = false;
           break;

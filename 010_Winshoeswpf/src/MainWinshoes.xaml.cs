@@ -427,8 +427,7 @@ namespace Winshoes_wpf
 
         /// <summary>
         /// When the display changed, the user chooses: Yes saves every pending change, and No
-        /// disposes the context and opens a new one. Entities still held elsewhere then belong to
-        /// the disposed context.
+        /// undoes them with RejectChanges, keeping the context whose entities the views hold.
         /// </summary>
         private void sauvegarderchangements()
             {
@@ -442,8 +441,7 @@ namespace Winshoes_wpf
                     }
                 else
                     {
-                    _contextEntity.Dispose();
-                    _contextEntity = new WinshoedatabaseEntities1();
+                    RejectChanges();
                     }
                 leMainWindowVM.Changementdansvisu = false;
                 }
@@ -630,7 +628,8 @@ namespace Winshoes_wpf
             }
         private void parapraticien_Click (object sender, RoutedEventArgs e)
             {
-            Praticien lepraticcourant = leMainWindowVM.PraticienCourant ;
+            // The practitioner is taken from the current context, which a Cancel may have replaced.
+            Praticien lepraticcourant = _contextEntity.PraticienSet.Find(leMainWindowVM.PraticienCourant.Id);
             ParametresPraticien lesparapraticiens = new ParametresPraticien(this._contextEntity, lepraticcourant);
             IHMbase lafenetreparapraticiens = new IHMbase(lesparapraticiens);
             lafenetreparapraticiens.titre.Text = lemanagerderesources.GetString("gestcomptpat");
