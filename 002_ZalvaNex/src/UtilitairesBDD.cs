@@ -112,14 +112,14 @@ string configConnectionStringName = "")
              */
             int status = 0;
             // If GetDatabaseNames fails, it gives back a one-element array holding null, and
-            // n.ToLower() then throws NullReferenceException.
+            // that null entry is skipped.
             string[] databasenames = GetDatabaseNames(nomduserveur);
             bool databaseexists = false;
             foreach (string n in databasenames)
             {
                 // The comparison ignores case, so a database named "WinshoeDatabase" counts as
                 // existing and nothing is created.
-                if (n.ToLower() == nomdatabase.ToLower())//attention aux majuscules aucune creation
+                if (n != null && n.ToLower() == nomdatabase.ToLower())//attention aux majuscules aucune creation
                 {
                     databaseexists = true;
                     break;
@@ -393,12 +393,11 @@ string configConnectionStringName = "")
                 Microsoft.SqlServer.Management.Smo.Database db = server.Databases["winshoedatabase"];
                 foreach (Microsoft.SqlServer.Management.Smo.Table t in db.Tables)
                 {
-                    foreach (Microsoft.SqlServer.Management.Smo.ForeignKey fk in t.ForeignKeys)
+                    foreach (Microsoft.SqlServer.Management.Smo.ForeignKey fk in t.ForeignKeys.Cast<Microsoft.SqlServer.Management.Smo.ForeignKey>().ToList())
                     {
-                        // Removing from t.ForeignKeys inside a foreach over the same collection is
-                        // done on SMO's local collection only. There is no Drop or Alter call, so
-                        // nothing is sent to the server here.
-                        t.ForeignKeys.Remove(fk);
+                        // Each foreign key is dropped on the server. The loop runs over a copy,
+                        // since Drop also removes the key from t.ForeignKeys.
+                        fk.Drop();
                     }
                 }
 
@@ -435,13 +434,14 @@ string configConnectionStringName = "")
             try
             {
                 myConn.Open();
+                new SqlCommand(@"EXEC sp_msforeachtable ""ALTER TABLE ? NOCHECK CONSTRAINT all""", myConn).ExecuteNonQuery();
                 System.Data.DataTable tables = myConn.GetSchema("Tables");
                 foreach (System.Data.DataRow row in tables.Rows)
                 {
                     string tablename = (string)row[2];
-                    // The tables are emptied in schema order while constraints stay on. A DELETE
-                    // on a table that other rows still refer to throws, the catch ends the loop,
-                    // and the rest of the tables stay filled.
+                    // The tables are emptied in schema order while constraint checking is off, so
+                    // a DELETE on a table that other rows still refer to does not fail. Checking
+                    // is turned back on before the connection closes.
                     myCommand = new SqlCommand("DELETE FROM " + QuoteIdentifier(tablename), myConn);
                     myCommand.ExecuteNonQuery();
                 }
@@ -455,6 +455,7 @@ string configConnectionStringName = "")
             {
                 if (myConn.State == ConnectionState.Open)
                 {
+                    new SqlCommand(@"EXEC sp_msforeachtable ""ALTER TABLE ? CHECK CONSTRAINT all""", myConn).ExecuteNonQuery();
                     myConn.Close();
                 }
             }
@@ -828,15 +829,16 @@ string configConnectionStringName = "")
             string localmachinename = Environment.MachineName;
             SqlConnection myConn = new SqlConnection();
             myConn.ConnectionString = @"Data Source=" + localmachinename + @"\sqlteltenix0;Initial Catalog=winshoedatabase;Integrated Security=SSPI;TrustServerCertificate=True;";
-            // This statement drops an index named after the column, not the column itself. The
-            // method always returns false.
-            string add_blocs = @"DROP INDEX " + QuoteIdentifier(nomdelatable) + "." + QuoteIdentifier(nomdelacolonne);
+            // This statement drops the column from the table. The method returns true when it
+            // succeeds.
+            string add_blocs = @"ALTER TABLE " + QuoteIdentifier(nomdelatable) + " DROP COLUMN " + QuoteIdentifier(nomdelacolonne);
 
             try
             {
                 myConn.Open();
                 SqlCommand myCommand = new SqlCommand(add_blocs, myConn);
                 myCommand.ExecuteNonQuery();
+                statut = true;
 
             }
             catch (Exception ex)
@@ -982,9 +984,9 @@ string configConnectionStringName = "")
 
                     
                     string requetebackup = "";
-                    // If the target file already exists, the backup is written as DIFFERENTIAL and
-                    // appended to the existing media. If it does not exist, WITH FORMAT starts a
-                    // new full media set. Both write code into DESCRIPTION, which is what
+                    // Whether or not the target file already exists, WITH FORMAT starts a new
+                    // full media set that replaces what the file held. Both write code into
+                    // DESCRIPTION, which is what
                     // InfoBackup later reads and RestaureDatabase compares with the protection
                     // code.
                     if (System.IO.File.Exists(backupFileName))
@@ -994,7 +996,7 @@ string configConnectionStringName = "")
                                   @"BACKUP DATABASE winshoedatabase" + Environment.NewLine +
                                  @"TO DISK = '" + EscapeLiteral(backupFileName) + "'" + Environment.NewLine +
 
-                                 @"WITH DIFFERENTIAL," + Environment.NewLine +
+                                 @"WITH FORMAT," + Environment.NewLine +
                                 @"MEDIANAME = 'SQLServerBackups'," + Environment.NewLine +
                                        @"DESCRIPTION = '" + EscapeLiteral(code) + "'," + Environment.NewLine +
                                      @"NAME = 'Full Backup of winshoedatabase';" + Environment.NewLine +
