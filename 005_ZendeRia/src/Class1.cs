@@ -221,6 +221,9 @@ namespace ZendeRia
 
         //trame ascii en cours de réception
         private string latrame = "";
+
+        //verrou partagé pour l'accès à listedatabyte entre les threads
+        private readonly object verrouListeData = new object();
         #region Signaux
 
 
@@ -463,9 +466,8 @@ namespace ZendeRia
                 // Valeur de distance correspondant au capteur où me nombre max numérique est 4096
                 Int16[] unspectrepacali = new Int16[4100];
 
-                // Only indexes 0 to 4094 are filled. Indexes 4095 to 4099 stay 0, so a full-scale
-                // reading maps to 0.
-                for (int cpt = 0; cpt < 4095; cpt++)
+                // Only indexes 0 to 4095 are filled. Indexes 4096 to 4099 stay 0.
+                for (int cpt = 0; cpt < 4096; cpt++)
                 {
                     //calcul à ajuster pour chaque capteur en fonction du polyonyme de calibration
                     unspectrepacali[cpt] = (Int16)(leregistreSemelle.CoeffCapteurs[capt][0] * cpt * cpt * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][1] * cpt * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][2] * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][3] * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][4] * cpt);
@@ -767,14 +769,23 @@ namespace ZendeRia
                     {
                         comptit = (byte)this.serialPort1.ReadByte();
 
-                        listedatabyte.Add(comptit);
-
-                        // en binaire, on traite chaque data lors de l'appel de l'event
-                        if ((listedatabyte.Count > 25) && (listedatabyte.Count > (this.Debuttrameencours + 25)) & (comptit == 2) & (listedatabyte[listedatabyte.Count - 2] == 3) & (listedatabyte[listedatabyte.Count - 25] == 2) & (listedatabyte[listedatabyte.Count - 26] == 3))
+                        bool trametrouvee = false;
+                        lock (verrouListeData)
                         {
-                            // The frame start is set to the 2 byte at Count - 25.
-                            // traiteunetramebinaire then reads its fields from that index.
-                            this.Debuttrameencours = listedatabyte.Count - 25;
+                            listedatabyte.Add(comptit);
+
+                            // en binaire, on traite chaque data lors de l'appel de l'event
+                            if ((listedatabyte.Count > 25) && (listedatabyte.Count > (this.Debuttrameencours + 25)) & (comptit == 2) & (listedatabyte[listedatabyte.Count - 2] == 3) & (listedatabyte[listedatabyte.Count - 25] == 2) & (listedatabyte[listedatabyte.Count - 26] == 3))
+                            {
+                                // The frame start is set to the 2 byte at Count - 25.
+                                // traiteunetramebinaire then reads its fields from that index.
+                                this.Debuttrameencours = listedatabyte.Count - 25;
+                                trametrouvee = true;
+                            }
+                        }
+
+                        if (trametrouvee)
+                        {
                              leregistreWinshoe.Lenbtramerecu = leregistreWinshoe.Lenbtramerecu + 1;
 
                             //si pas en mode treel, on lance direct le traitement conventionnel
@@ -834,7 +845,11 @@ namespace ZendeRia
                             listtramefitretreel3d.RemoveAt(0);
                         }
 
-                        double[] unedouble = this.traiteunetramebinaire(this.listedatabyte, this.Debuttrameencours);
+                        double[] unedouble;
+                        lock (verrouListeData)
+                        {
+                            unedouble = this.traiteunetramebinaire(this.listedatabyte, this.Debuttrameencours);
+                        }
 
                         listtramefitretreel3d.Add(unedouble);
 
@@ -860,7 +875,10 @@ namespace ZendeRia
 
         public void effacerbuffer()
         {
-            this.listedatabyte.Clear();
+            lock (verrouListeData)
+            {
+                this.listedatabyte.Clear();
+            }
             this.listedatabytetraite.Clear();
             this.calculniveaubatterie(0);
             this.listedatastring.Clear();
@@ -914,8 +932,10 @@ namespace ZendeRia
                         }
                     }
 
-                    // Clearing the buffers and counters also resets the battery level to 0 %.
+                    // Clearing the buffers and counters keeps the battery level read from the reply.
+                    int niveaubatterieconserve = this.leregistreWinshoe.NiveauBatterie;
                     this.effacerbuffer();
+                    this.leregistreWinshoe.NiveauBatterie = niveaubatterieconserve;
                 }
                 else
                 {
@@ -1052,7 +1072,10 @@ namespace ZendeRia
             }
             // This clears the member buffer, not the argument passed in, unless the two are the
             // same list.
-            this.listedatabyte.Clear();
+            lock (verrouListeData)
+            {
+                this.listedatabyte.Clear();
+            }
 
             return listedatabytetraite;
         }

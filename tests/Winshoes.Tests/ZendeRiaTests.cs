@@ -44,6 +44,9 @@ namespace Winshoes.Tests
             Assert.Equal(250, trame[1]);
             Assert.Equal(0, trame[2]);
             Assert.Equal(9, ws.indexdebvoie);
+
+            // Pleine échelle : la valeur brute 4095 se lit 4095, pas 0.
+            Assert.Equal(4095, ws.traitementbinaire(Trame(2, 0, 0, 4095, 0, 0, 0, 0, 0, 0))[0][3]);
         }
 
         [Fact]
