@@ -44,6 +44,7 @@ namespace Winshoes.Tests
             double[] m1 = (double[])GeneralMethods.moymob1pass(marche, 4);
             Assert.Equal(0, m1[0]);
             Assert.Equal(7.5, m1[10]); // moyenne de 9..12
+            Assert.Equal(10, m1[17]); // fin du tableau : moyenne de 16..19, pas 0
         }
 
         [WindowsFact("IniRead appelle GetPrivateProfileSection de kernel32, que Mono n'a pas")]

@@ -332,9 +332,9 @@ namespace Utility_Class
             // Results are written back with SetValue as double, so the input must hold doubles.
             Array moybuffer = Array.CreateInstance(typeof(double), datavoiesautre.Length);
             Array budf = Array.CreateInstance(typeof(double), parametre);
-            // Forward mean of the parametre samples starting at i. The last parametre + 1 entries
+            // Forward mean of the parametre samples starting at i. The last parametre - 1 entries
             // of moybuffer stay 0.
-            for (int i = 0; i < datavoiesautre.Length - (1 + parametre); i++)
+            for (int i = 0; i <= datavoiesautre.Length - parametre; i++)
             {
                 Array.Copy(datavoiesautre, i, budf, 0, parametre);
                 moybuffer.SetValue(moyenne(budf), i);
