@@ -238,7 +238,7 @@ namespace BDD_winshoeV2
     {
 
       MesureSet lamesure = new MesureSet();
-      if (lexamenuc.lexamucVM.LexamenCourant != null)
+      if (lexamenuc != null && lexamenuc.lexamucVM.LexamenCourant != null)
       {
         lamesure.ExamenSet = _contextEntity.ExamenSet.Find(lexamenuc.lexamucVM.LexamenCourant.ExamenId);
         lamesure.Type = "2 winshoes";
