@@ -363,7 +363,7 @@ namespace BDD_winshoeV2
                         // Only the part after the first '#' is used as the file address.
                         // "abc#C:\r\x.zip" raises the event with "C:\r\x.zip". An entry with no
                         // '#' raises nothing.
-                        string[] lecheminFichierSplitCle = lecheminfichier.Split('#');
+                        string[] lecheminFichierSplitCle = (lecheminfichier ?? string.Empty).Split('#');
                         if (lecheminFichierSplitCle.Count() > 1)
                         {
                             string leadresse = lecheminFichierSplitCle[1];
