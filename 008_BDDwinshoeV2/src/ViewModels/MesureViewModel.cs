@@ -156,7 +156,9 @@ namespace BDD_winshoeV2.ViewModels
                 // _lepatientcourant.
                 _lepatientcourant = value;
                 // Valeur modifiée -> recalcul automatique du combo Examens
+                _examens = null;
                 var examen = Examens;
+                OnPropertyChanged("Examens");
                 OnPropertyChanged("LePatientCourant");
             }
 
