@@ -98,9 +98,9 @@ namespace Winshoes_wpf
             var dictionary = new Dictionary<Side, Visual3D>();
 
             dictionary[Side.Front] = CreateSide(front, new AxisAngleRotation3D(new Vector3D(1, 0, 0), 0));
-            dictionary[Side.Back] = CreateSide(back, new AxisAngleRotation3D(new Vector3D(1, 0, 0), 180));
-            dictionary[Side.Left] = CreateSide(left, new AxisAngleRotation3D(new Vector3D(0, 1, 0), 90));
-            dictionary[Side.Right] = CreateSide(right, new AxisAngleRotation3D(new Vector3D(0, 1, 0), -90));
+            dictionary[Side.Back] = CreateSide(back, new AxisAngleRotation3D(new Vector3D(0, 1, 0), 180));
+            dictionary[Side.Left] = CreateSide(left, new AxisAngleRotation3D(new Vector3D(0, 1, 0), -90));
+            dictionary[Side.Right] = CreateSide(right, new AxisAngleRotation3D(new Vector3D(0, 1, 0), 90));
             // For example, -90° about X turns the +Z offset into +Y, which places this face at y =
             // 0.5.
             dictionary[Side.Top] = CreateSide(top, new AxisAngleRotation3D(new Vector3D(1, 0, 0), -90));
