@@ -86,6 +86,7 @@ namespace Winshoes_wpf
                     if (unecapteuractive) capteursok += "1,"; else capteursok += "0,";
                 }
             }
+            if (capteursok == "") capteursok = " ";
             trame += capteursok+ "\r\n";
             
             // The trigger line defaults to a space so it is never empty.
@@ -550,8 +551,11 @@ namespace Winshoes_wpf
                             }
 
                             reader.Close();
-                            erreursession = 2;
-                            para.paravalide = true;
+                            if (erreursession != 0)
+                            {
+                                erreursession = 2;
+                                para.paravalide = true;
+                            }
 
                             // Only a record just unpacked from a zip is removed; a .par or .csv
                             // chosen directly is never deleted.
