@@ -1222,7 +1222,7 @@ namespace Winshoes_wpf
             Double cemax = 0F;
             for (int i = 0; i < 9; i++)
             {
-                if (maxgauche[i].YValue > cemax) cemax = (Int32)maxgauche[i].YValue;
+                if (maxgauche[i].YValue > cemax) cemax = maxgauche[i].YValue;
             }
             #endregion
             #region droit
