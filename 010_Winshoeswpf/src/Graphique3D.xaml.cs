@@ -419,7 +419,7 @@ namespace Winshoes_wpf
                         // The brightness of the sensor's colour is divided by the recording index.
                         // Example: recording 2 draws at half brightness, so curves from several
                         // recordings differ.
-                        value = value / nutab;
+                        value = value / Math.Max(1, nutab);
                         serie.Color = new SolidColorBrush(ColorFromHSV(hue, saturation, value));
                         serie.MarkerEnabled = false;
                         serie.LabelEnabled = true;
