@@ -77,11 +77,11 @@ namespace Winshoes_wpf
                UtilitairesBDD utilitbdd = new UtilitairesBDD();
                 string[] basesexis;
                 basesexis = utilitbdd.GetDatabaseNames(Environment.MachineName);
-                // Only the first database name is compared; the drop happens only when that first
-                // name matches.
+                // Every database name is compared; the drop happens only when one of them
+                // matches.
                 if((Enumerable.Count(basesexis)>0))
                     {
-                        if (basesexis[0]=="winshoedatabase")
+                        if (basesexis.Contains("winshoedatabase"))
                         {
                             utilitbdd.EffacerDatabase(Environment.MachineName, "winshoedatabase");
                             Thread.Sleep(4000);
