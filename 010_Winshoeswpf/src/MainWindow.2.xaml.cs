@@ -142,10 +142,10 @@ namespace Winshoes_wpf
 
                   
                     // The writer ends every comment with '#', so three images give "a#b#c#", which
-                    // splits into four parts and leaves an empty last part. The test "Count >=
-                    // numero" still lets numero equal Count through, so decoup[numero] can be out
-                    // of range.
-                    if (decoup.Count() >= numero) //si il y a la même quantité de commentaires et de graphs on les ajoute sinon on ajoute des commentaires vides
+                    // splits into four parts and leaves an empty last part. The test "Count >
+                    // numero" keeps decoup[numero] within range, and a missing decoup gives an
+                    // empty comment.
+                    if (decoup != null && decoup.Count() > numero) //si il y a la même quantité de commentaires et de graphs on les ajoute sinon on ajoute des commentaires vides
                         Varglobales.Listeimagesaimprimer.Add(new ObjetAImprimer(myBitmapSource,  decoup[numero],imageStreamSource));
                     else
                         Varglobales.Listeimagesaimprimer.Add(new ObjetAImprimer(myBitmapSource, "", imageStreamSource));
@@ -591,12 +591,13 @@ namespace Winshoes_wpf
 
         void AfficherUneImagePNGDeLaVideo(System.Drawing.Bitmap lebitmap)
         {
+            System.Drawing.Bitmap copie = (System.Drawing.Bitmap)lebitmap.Clone();
             Application.Current.Dispatcher.BeginInvoke(new ThreadStart(() =>
             {
 
                 // The bitmap is cloned because the decoder may reuse the frame after the event
-                // returns. The clone is made on the UI thread before it is assigned.
-                leMainWindowVM.Cadrevideo.leVideoVM.Lebitmap=(System.Drawing.Bitmap)lebitmap.Clone();
+                // returns. The clone is made before the event returns and assigned on the UI thread.
+                leMainWindowVM.Cadrevideo.leVideoVM.Lebitmap=copie;
             }));
             return;
         }
