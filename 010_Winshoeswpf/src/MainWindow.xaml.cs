@@ -330,8 +330,8 @@ namespace Winshoes_wpf
                         
                         Varglobales.leswinshoesparenregistrements.RemoveAt(i);
                     }
-                    // Entry 1 becomes active even if the import below fails, which leaves an index
-                    // that points past the list.
+                    // Entry 1 becomes active here. It falls back to entry 0 if the import below
+                    // fails.
                     Varglobales.numgraph3Dactif = 1;
                     multimodecheckbx.IsChecked = false;
                     unenregistrement ceregistrement = new unenregistrement(Varglobales.leswinshoesparenregistrements.Count);
@@ -348,6 +348,10 @@ namespace Winshoes_wpf
                             reactualisationenfants(false); graph2Dautomatique(Personnalisation.parametresactifs.LesAnimations2D);
                         }
 
+                    }
+                    else
+                    {
+                        Varglobales.numgraph3Dactif = 0;
                     }
                 
 
