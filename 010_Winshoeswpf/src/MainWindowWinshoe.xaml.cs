@@ -80,9 +80,10 @@ namespace Winshoes_wpf
                 Varglobales.Lanalysecontrol.lanalysecontrolVM.acutaliserCadreSliderVideo(leMainWindowVM.LeWrapperVideo.nbimagestotaldevideo, leMainWindowVM.LeWrapperVideo.freqdelavideo, leMainWindowVM.SyncroTempsVideo);
             }
             effacerfondslidertrigger();//gere la suppression des donnees du trigger
-            // This indexes the list with numgraph3Dactif even on the inactive branch, so a
-            // negative value reaches the indexer here.
-            TriggerAfficherSlider(Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif]);
+            // This indexes the list with numgraph3Dactif, so it only runs when a recording is
+            // active.
+            if (Varglobales.numgraph3Dactif >= 0)
+                TriggerAfficherSlider(Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif]);
         }
 
         /// <summary>
@@ -596,74 +597,86 @@ namespace Winshoes_wpf
         private void passebasbut_Click(object sender, RoutedEventArgs e)
         {
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            var nouvpoints = new DataPointCollection();
-            nouvpoints.Clear();
-            var appuidynGtype = false;
-            var values =
-                Array.CreateInstance(typeof (double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
-            var resultats =
-                Array.CreateInstance(typeof (double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
-            var lavoie = Convert.ToInt16(voie.Text);
-            for (var i = 0; i < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; i++)
+            try
             {
-                values.SetValue(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite[i][lavoie], i);
+                var nouvpoints = new DataPointCollection();
+                nouvpoints.Clear();
+                var appuidynGtype = false;
+                var values =
+                    Array.CreateInstance(typeof (double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
+                var resultats =
+                    Array.CreateInstance(typeof (double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
+                var lavoie = Convert.ToInt16(voie.Text);
+                for (var i = 0; i < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; i++)
+                {
+                    values.SetValue(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite[i][lavoie], i);
+                }
+                switch (Convert.ToString(filtretypecombbox.SelectionBoxItem))
+                {
+                    // Quick_lowpass filters every channel with window 8 and then keeps only the chosen
+                    // one. The coeffiltre text is ignored here.
+                    case "Quick_lowpass":
+                        var moyenne = Utility_Class.GeneralMethods.moymobquick(
+                            Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite, 8);
+                        for (var i = 0; i < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; i++)
+                        {
+                            resultats.SetValue(moyenne[i][lavoie], i);
+                        }
+                        break;
+                    case "Lowpass_2pass":
+                        resultats = Utility_Class.GeneralMethods.moymob2pass(values,
+                            Convert.ToInt16(coeffiltre.Text));
+                        break;
+                    case "PolyRegress":
+                        resultats = polyregress(lavoie);
+                        break;
+                    case "Derivation":
+                        // Derivation works on the first series returned by Yft, not on the chosen
+                        // channel, so its length may differ from values.
+                        var lalistededonnes = Varglobales.legraph2D.Yft(true);
+                        resultats = derivee(lalistededonnes[0]);
+                        appuidynGtype = true;
+                        break;
+                    default:
+                        resultats = Utility_Class.GeneralMethods.moymob2pass(values,
+                            Convert.ToInt16(coeffiltre.Text));
+                        break;
+                }
+                for (var i = 0; i < resultats.Length; i++)
+                {
+                    var p1 = new DataPoint();
+                    // The sample index is converted to seconds. Example: at 100 Hz, sample 250 is
+                    // plotted at 2.5 s.
+                    p1.XValue = i*(1d/Varglobales.freqacq);
+                    p1.YValue = (double) resultats.GetValue(i);
+                    nouvpoints.Add(p1);
+                }
+                var SerieclassiqueLine2 = new ChartVisifireUtility.SerieclassiqueLine(nouvpoints, true);
+                SerieclassiqueLine2.Color = new SolidColorBrush(Colors.Red);
+                if (appuidynGtype)
+                {
+                    var maserie3 = new Chartclassique();
+                    Varglobales.legraph2D.grillegraph1.Children.Clear();
+                    maserie3.Series.Add(SerieclassiqueLine2);
+                    Varglobales.legraph2D.grillegraph1.Children.Add(maserie3);
+                }
+                else
+                {
+                    // Assumes a chart already sits at Children[0] of grillegraph1.
+                    var graphPanel = (Chart) Varglobales.legraph2D.grillegraph1.Children[0];
+                    graphPanel.Series.Add(SerieclassiqueLine2);
+                }
             }
-            switch (Convert.ToString(filtretypecombbox.SelectionBoxItem))
+            catch (FormatException)
             {
-                // Quick_lowpass filters every channel with window 8 and then keeps only the chosen
-                // one. The coeffiltre text is ignored here.
-                case "Quick_lowpass":
-                    var moyenne = Utility_Class.GeneralMethods.moymobquick(
-                        Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite, 8);
-                    for (var i = 0; i < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; i++)
-                    {
-                        resultats.SetValue(moyenne[i][lavoie], i);
-                    }
-                    break;
-                case "Lowpass_2pass":
-                    resultats = Utility_Class.GeneralMethods.moymob2pass(values,
-                        Convert.ToInt16(coeffiltre.Text));
-                    break;
-                case "PolyRegress":
-                    resultats = polyregress(lavoie);
-                    break;
-                case "Derivation":
-                    // Derivation works on the first series returned by Yft, not on the chosen
-                    // channel, so its length may differ from values.
-                    var lalistededonnes = Varglobales.legraph2D.Yft(true);
-                    resultats = derivee(lalistededonnes[0]);
-                    appuidynGtype = true;
-                    break;
-                default:
-                    resultats = Utility_Class.GeneralMethods.moymob2pass(values,
-                        Convert.ToInt16(coeffiltre.Text));
-                    break;
             }
-            for (var i = 0; i < resultats.Length; i++)
+            catch (OverflowException)
             {
-                var p1 = new DataPoint();
-                // The sample index is converted to seconds. Example: at 100 Hz, sample 250 is
-                // plotted at 2.5 s.
-                p1.XValue = i*(1d/Varglobales.freqacq);
-                p1.YValue = (double) resultats.GetValue(i);
-                nouvpoints.Add(p1);
             }
-            var SerieclassiqueLine2 = new ChartVisifireUtility.SerieclassiqueLine(nouvpoints, true);
-            SerieclassiqueLine2.Color = new SolidColorBrush(Colors.Red);
-            if (appuidynGtype)
+            finally
             {
-                var maserie3 = new Chartclassique();
-                Varglobales.legraph2D.grillegraph1.Children.Clear();
-                maserie3.Series.Add(SerieclassiqueLine2);
-                Varglobales.legraph2D.grillegraph1.Children.Add(maserie3);
+                Mouse.OverrideCursor = null;
             }
-            else
-            {
-                // Assumes a chart already sits at Children[0] of grillegraph1.
-                var graphPanel = (Chart) Varglobales.legraph2D.grillegraph1.Children[0];
-                graphPanel.Series.Add(SerieclassiqueLine2);
-            }
-            Mouse.OverrideCursor = null;
         }
     }
 }
