@@ -121,7 +121,7 @@ namespace Winshoes_wpf
 			transform.Children.Add(new ScaleTransform3D(0.1, readingValue, 0.1));
 			// The Y scale stretches the mesh to the reading's height. The added half-height lifts
 			// a mesh centred on the origin so its base rests at y = 0.025 whatever the reading.
-			transform.Children.Add(new TranslateTransform3D(3, 0.025 + readingValue / 2, 2));
+			transform.Children.Add(new TranslateTransform3D(dateOfReading, 0.025 + readingValue / 2, questionNumberIndex));
 
 			// Apply transforms to Bar
 			barModelUIElement.Transform = transform;
