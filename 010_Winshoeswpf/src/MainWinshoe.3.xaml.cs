@@ -435,7 +435,7 @@ namespace Winshoes_wpf
 
 
                     //TRAITER LA VIDEO
-                    if (lafenregconcerne != "")
+                    if ((lafenregconcerne != "") && (saveok))
                     {
                         string nvnomfich = leMainWindowVM.Lamesurecourant.MesureId + "_00" + Path.GetExtension(lafenregconcerne);
                         string nvnomficheltw = lafenregconcerne + "tp";
@@ -595,14 +595,14 @@ namespace Winshoes_wpf
                 Varglobales.Lamesurecontrol.lamesureVM.Datas.Add(datd2);
                 _contextEntity.DataSet.Add(datd2);
             }
-            // A failure while saving the data rows is swallowed, and the method still reports
-            // success.
+            // A failure while saving the data rows makes the method report failure.
             try
             {
                 _contextEntity.SaveChanges();
             }
             catch
             {
+                return false;
             }
 
             Varglobales.Lamesurecontrol.lamesureVM.MesureCourant = laNvelleMeasure;
@@ -703,9 +703,9 @@ namespace Winshoes_wpf
             List<double[]> lestrames = lesWinshoes[0].listedatabytetraite;
             // Frames are numbered consecutively, so a gap-free recording has last minus first plus
             // one equal to the frame count. With frames 100 to 199 there are 100 frames and 199 -
-            // 100 + 1 = 100. An empty list here would throw, because only one of the two insoles
-            // needs data to get past the check above.
-            double ecarttrames = lestrames[lestrames.Count - 1][0] - lestrames[0][0];
+            // 100 + 1 = 100. An empty list here is treated as lost data, because only one of the
+            // two insoles needs data to get past the check above.
+            double ecarttrames = lestrames.Count > 0 ? lestrames[lestrames.Count - 1][0] - lestrames[0][0] : 0;
             // Only the first insole's frame numbers are checked; the second insole is not checked
             // for gaps.
             if (ecarttrames + 1 != lestrames.Count)
