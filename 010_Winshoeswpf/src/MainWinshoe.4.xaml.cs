@@ -527,10 +527,10 @@ namespace Winshoes_wpf
                 DataPointCollection Liste2 = new DataPointCollection();
                 //liste des index qui concorde entre les courbes
                 List<int> positionindex = new List<int>();
-                // A step limit is a sample where the two mean curves cross. The right-hand list
-                // must be at least as long as the left one, because the same index i reads both
+                // A step limit is a sample where the two mean curves cross. Only indices present
+                // in both lists are tested, because the same index i reads both
                 // lists. The first and last samples are never tested.
-                for (int i = 1; i < Liste1discr.Count - 1; i++)
+                for (int i = 1; i < Math.Min(Liste1discr.Count, ListeDiff1discr.Count) - 1; i++)
                 {
                     //seuil forcé semelle gauche egale au winshoe 1 et semelle droite égale au 2
                     if (cetenregistrement.LesWinshoes[numwinshoearg].indexdebvoie == 0)
