@@ -651,7 +651,11 @@ namespace Winshoes_wpf
                 this.TelechargementTermine[0] = true;
                 System.Windows.Application.Current.Dispatcher.BeginInvoke(new ThreadStart(() =>
                 {
-                    if (TelechargementTermine[1]) telechargementtoutwinshoefin();
+                    if (TelechargementTermine[0] && TelechargementTermine[1])
+                    {
+                        TelechargementTermine[0] = false;
+                        telechargementtoutwinshoefin();
+                    }
                 }));               
             }
             else
@@ -659,7 +663,11 @@ namespace Winshoes_wpf
                 this.TelechargementTermine[1] = true;
                 System.Windows.Application.Current.Dispatcher.BeginInvoke(new ThreadStart(() =>
                 {
-                    if (TelechargementTermine[0]) telechargementtoutwinshoefin();
+                    if (TelechargementTermine[0] && TelechargementTermine[1])
+                    {
+                        TelechargementTermine[0] = false;
+                        telechargementtoutwinshoefin();
+                    }
                 }));
             }
         }
