@@ -316,7 +316,7 @@ namespace Winshoes_wpf
         /// </summary>
         private void printfittopage(Visual V)
         {
-            FrameworkElement element = new FrameworkElement();
+            FrameworkElement element = V as FrameworkElement ?? new FrameworkElement();
             string Titre = lemanagerderesources.GetString("imprbilan");
 
             System.Windows.Controls.PrintDialog dialog = new System.Windows.Controls.PrintDialog();
@@ -336,7 +336,7 @@ namespace Winshoes_wpf
                 element.Arrange(new Rect(new System.Windows.Point(capabilities.PageImageableArea.OriginWidth,
                                                    capabilities.PageImageableArea.OriginHeight), sz));
 
-                dialog.PrintVisual(element, Titre);
+                dialog.PrintVisual(V, Titre);
             }
         }
 
