@@ -161,6 +161,7 @@ namespace Winshoes_wpf
                             Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
                             StreamReader read = new StreamReader(lefichierextchangeout, Encoding.Default, true);
                             int nbajouts = 0, nbpatienttraites = 0, ignore = 0;
+                            bool importinterrompu = false;
                             if (!read.Equals(StreamReader.Null))
                             {
                                 string presettings = read.ReadToEnd();
@@ -218,6 +219,7 @@ namespace Winshoes_wpf
                                 {
                                                             MessageBox.Show(lemanagerderesources.GetString("bddverrou"));
                                                         }));
+                                                        importinterrompu = true;
                                                         break;
                                                     }
                                                 }
@@ -233,7 +235,7 @@ namespace Winshoes_wpf
                                                 progress.Content = lemanagerderesources.GetString("validation");
                                             }));
                                             _contextEntity.SaveChanges();
-                                            File.WriteAllText(lefichierextchangeout, "");
+                                            if (!importinterrompu) File.WriteAllText(lefichierextchangeout, "");
                                         }
                                         catch (System.Data.Entity.Validation.DbEntityValidationException e)
                                         {
@@ -434,71 +436,83 @@ namespace Winshoes_wpf
         private void passebasbut2_Click(object sender, RoutedEventArgs e)
         {
             Mouse.OverrideCursor = Cursors.Wait;
-            Visifire.Charts.DataPointCollection Yfiltre = new DataPointCollection();
-
-            Yfiltre.Clear();
-            bool deriv = false;
-
-            Array lesdata1 = Array.CreateInstance(typeof(double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
-            Array Yf = Array.CreateInstance(typeof(double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
-
-            int numvoie = Convert.ToInt16(voie.Text);
-
-            for (int ncp = 0; ncp < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; ncp++)
+            try
             {
-                lesdata1.SetValue(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite[ncp][numvoie], ncp);
-            }
+                Visifire.Charts.DataPointCollection Yfiltre = new DataPointCollection();
 
-            switch (filtretypecombbox.SelectionBoxItem.ToString())
-            {
-                case "Quick_lowpass":
-                    List<double[]> fc = GeneralMethods.moymobquick(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite, 8);
-                    for (int i = 0; i < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; i++)
-                    {
-                        Yf.SetValue(fc[i][numvoie], i);
-                    }
-                    break;
-                case "Lowpass_2pass":
-                    Yf = GeneralMethods.moymob2pass(lesdata1, Convert.ToInt16(coeffiltre.Text));
-                    break;
-                case "PolyRegress":
-                    Yf = polyregress(numvoie);
-                    break;
-                case "Derivation":
-                    List<Array> TPSData = Varglobales.legraph2D.Yft(true);
-                    Yf = derivee(TPSData[1]);
-                    deriv = true;
-                    break;
-                default:
-                    Yf = GeneralMethods.moymob2pass(lesdata1, Convert.ToInt16(coeffiltre.Text));
-                    break;
-            }
-            for (int i = 0; i < Yf.Length; i++)
-            {
-                DataPoint nouvpoint = new DataPoint()
+                Yfiltre.Clear();
+                bool deriv = false;
+
+                Array lesdata1 = Array.CreateInstance(typeof(double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
+                Array Yf = Array.CreateInstance(typeof(double), Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count);
+
+                int numvoie = Convert.ToInt16(voie.Text);
+
+                for (int ncp = 0; ncp < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; ncp++)
                 {
-                    XValue = i * (1 / Varglobales.freqacq),
-                    YValue = (double)Yf.GetValue(i)
-                };
-                Yfiltre.Add(nouvpoint);
-            }
+                    lesdata1.SetValue(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite[ncp][numvoie], ncp);
+                }
 
-            SerieclassiqueLine lasetilt = new SerieclassiqueLine(Yfiltre, true);
-            lasetilt.Color = new SolidColorBrush(System.Windows.Media.Colors.Red);
+                switch (filtretypecombbox.SelectionBoxItem.ToString())
+                {
+                    case "Quick_lowpass":
+                        List<double[]> fc = GeneralMethods.moymobquick(Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite, 8);
+                        for (int i = 0; i < Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count; i++)
+                        {
+                            Yf.SetValue(fc[i][numvoie], i);
+                        }
+                        break;
+                    case "Lowpass_2pass":
+                        Yf = GeneralMethods.moymob2pass(lesdata1, Convert.ToInt16(coeffiltre.Text));
+                        break;
+                    case "PolyRegress":
+                        Yf = polyregress(numvoie);
+                        break;
+                    case "Derivation":
+                        List<Array> TPSData = Varglobales.legraph2D.Yft(true);
+                        Yf = derivee(TPSData[1]);
+                        deriv = true;
+                        break;
+                    default:
+                        Yf = GeneralMethods.moymob2pass(lesdata1, Convert.ToInt16(coeffiltre.Text));
+                        break;
+                }
+                for (int i = 0; i < Yf.Length; i++)
+                {
+                    DataPoint nouvpoint = new DataPoint()
+                    {
+                        XValue = i * (1 / Varglobales.freqacq),
+                        YValue = (double)Yf.GetValue(i)
+                    };
+                    Yfiltre.Add(nouvpoint);
+                }
 
-            if (deriv)
-            {
-                Varglobales.legraph2D.grillegraph1.Children.Clear();
-                Visifire.Charts.Chart basepictodeonde = new ChartClassique(true);
-                Varglobales.legraph2D.grillegraph1.Children.Add(basepictodeonde);
-                basepictodeonde.Series.Add(lasetilt);
+                SerieclassiqueLine lasetilt = new SerieclassiqueLine(Yfiltre, true);
+                lasetilt.Color = new SolidColorBrush(System.Windows.Media.Colors.Red);
+
+                if (deriv)
+                {
+                    Varglobales.legraph2D.grillegraph1.Children.Clear();
+                    Visifire.Charts.Chart basepictodeonde = new ChartClassique(true);
+                    Varglobales.legraph2D.grillegraph1.Children.Add(basepictodeonde);
+                    basepictodeonde.Series.Add(lasetilt);
+                }
+                else
+                {
+                    Visifire.Charts.Chart basepictodeonde = (Visifire.Charts.Chart)Varglobales.legraph2D.grillegraph1.Children[0];
+                    basepictodeonde.Series.Add(lasetilt);
+                }
             }
-            else
+            catch (FormatException)
             {
-                Visifire.Charts.Chart basepictodeonde = (Visifire.Charts.Chart)Varglobales.legraph2D.grillegraph1.Children[0];
-                basepictodeonde.Series.Add(lasetilt);
             }
-            Mouse.OverrideCursor = null;
+            catch (OverflowException)
+            {
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
         }       // filtre passebas
         #endregion
 
