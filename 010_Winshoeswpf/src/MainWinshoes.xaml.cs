@@ -59,19 +59,19 @@ namespace Winshoes_wpf
             double lavaleur;
             // TryParse uses the current culture, so "1.5" is rejected and becomes "1" under a
             // French locale, where only "1,5" parses.
-            if (!double.TryParse(cetexamen.TailleExam, out lavaleur))
+            if (cetexamen != null && !double.TryParse(cetexamen.TailleExam, out lavaleur))
                 cetexamen.TailleExam = "1";
             
-            if (!double.TryParse(cetexamen.PointureExam, out lavaleur))
+            if (cetexamen != null && !double.TryParse(cetexamen.PointureExam, out lavaleur))
                 cetexamen.PointureExam = "1";
             
-            if (!double.TryParse(cetexamen.MasseExam, out lavaleur))
+            if (cetexamen != null && !double.TryParse(cetexamen.MasseExam, out lavaleur))
                 cetexamen.MasseExam = "1";
             
             bool objetsaved = false;
 
-            // This check comes after cetexamen has already been used above, so a null exam would
-            // throw on the TailleExam read before reaching the message.
+            // The defaults above are applied only to a non-null exam, so a null exam reaches this
+            // check and shows the message.
             if (cetexamen != null)
                 {
                 if (cetexamen.PatientSet != null && cetexamen.MasseExam != null && cetexamen.TailleExam != null && cetexamen.PointureExam != null)
