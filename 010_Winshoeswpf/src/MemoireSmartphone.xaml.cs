@@ -95,7 +95,7 @@ namespace Winshoes_wpf
                     foreach (string fichier in filePaths)
                     { 
                         // Single quotes become '\'' so the path stays one quoted shell argument.
-                        device.ShellCommand(new string[] { "rm '" + fichier.Replace("'", "'\\''") + "'" }, 500);
+                        device.ShellCommand(new string[] { "rm '" + ("/sdcard/Download/datas_winshoe/" + Path.GetFileName(fichier)).Replace("'", "'\\''") + "'" }, 500);
                     }
                 }
             }
