@@ -31,6 +31,7 @@ namespace Winshoes_wpf
             {
                 while ((i < etapelog) & (j < maxbddactualise))
                 {
+                    int etapeavant = i;
                     switch (i)
                     {
                         // Each change runs only if the previous one succeeded, and the version is
@@ -73,6 +74,7 @@ namespace Winshoes_wpf
                             break;
 
                     }
+                    if (i == etapeavant) break;
                 }
 
 
