@@ -90,6 +90,7 @@ namespace Winshoes_wpf
         System.Timers.Timer Chronoegg = new System.Timers.Timer();
         Point[] positioncaptsurprise = new Point[18];
         Point[] coefscaptsurprise = new Point[18];
+        private bool centrageactuel = true;
         public Surface2D_min(parametrecapteur lesparametrescapteurs)
         {
             InitializeComponent();
@@ -118,6 +119,7 @@ namespace Winshoes_wpf
         public void repositionnercapt(bool centragemode=true,bool modeparametres=false)
         {
             double wcase=0;//longueur en pixel d'une case
+            centrageactuel = centragemode;
             // Before layout ActualWidth is 0, so a default pixel width is used to keep the
             // division meaningful.
             if (gridgeneralgraph2D.ActualWidth == 0)
@@ -329,11 +331,12 @@ namespace Winshoes_wpf
             if (ligne >= parametrecapteurloc.nbcase.Y - 1)
                 ligne = Convert.ToInt32(parametrecapteurloc.nbcase.Y - 2);
             int indexcapt = Convert.ToInt16(lecanvas.Tag)-1;
+            int decalage = ((ModeActuelLoc == "G" | ModeActuelLoc == "D") & centrageactuel & indexcapt < 9) ? 10 : 0;
             parametrecapteurloc.positioncapt[indexcapt].Y = ligne;
-            parametrecapteurloc.positioncapt[indexcapt].X = colonne;
+            parametrecapteurloc.positioncapt[indexcapt].X = colonne - decalage;
             // The marker is placed at its cell centre with the same formula as repositionnercapt.
             Canvas.SetTop(lecanvas, parametrecapteurloc.positioncapt[indexcapt].Y * hcase - hcase / 2 - lecanvas.ActualHeight / 2);
-            Canvas.SetLeft(lecanvas, parametrecapteurloc.positioncapt[indexcapt].X * wcase - wcase / 2 - lecanvas.ActualWidth / 2);
+            Canvas.SetLeft(lecanvas, (parametrecapteurloc.positioncapt[indexcapt].X + decalage) * wcase - wcase / 2 - lecanvas.ActualWidth / 2);
             lecanvas.AllowDrop = false;
             // A dropped active sensor is shown at full opacity.
             if (parametrecapteurloc.lescapteursactifs[indexcapt])
