@@ -966,9 +966,9 @@ namespace Winshoes_wpf
                 }
                 for (int i = 0; i < 9; i++)
                 {
-                    // Each sensor total is divided by 9. For example, totals of 90 give an offset
-                    // of 10 for that sensor.
-                    Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].leregistreSemelle.Offsets[i] =(short) (sommecapteurs[i] / 9);
+                    // Each sensor total is divided by the number of frames. For example, totals of
+                    // 90 over 9 frames give an offset of 10 for that sensor.
+                    Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].leregistreSemelle.Offsets[i] =(short) (sommecapteurs[i] / Math.Max(1, lalistmatrice.Count));
 
                 }
 
@@ -1010,7 +1010,7 @@ namespace Winshoes_wpf
                     }
                     for (int i = 0; i < 9; i++)
                     {
-                        Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].leregistreSemelle.Offsets[i] = sommecapteurs[i] / 9;
+                        Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].leregistreSemelle.Offsets[i] = sommecapteurs[i] / Math.Max(1, lalistmatrice.Count);
                         
                     }
 
@@ -1246,7 +1246,7 @@ namespace Winshoes_wpf
                     // to 17 within the right half. Both halves are derived from the same nbcase.X,
                     // so nbcase must already be the doubled width.
                     lesplashconnVM.Surface2dSplashConn.parametrecapteurloc.positioncapt[i].X =
-                     lesplashconnVM.Surface2dSplashConn.parametrecapteurloc.nbcase.X/2
+                     lesplashconnVM.Surface2dSplashConn.parametrecapteurloc.nbcase.X/2 + 1
                      - lesplashconnVM.Surface2dSplashConn.parametrecapteurloc.positioncapt[i].X;
                     // Right-half mirror. With nbcase.X = 20, X = 15 becomes 20 - 15 + 10 + 1 = 16.
                     lesplashconnVM.Surface2dSplashConn.parametrecapteurloc.positioncapt[i+9].X =
