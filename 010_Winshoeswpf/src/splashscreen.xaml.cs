@@ -139,6 +139,7 @@ namespace Winshoes_wpf
                         if (current.ProcessName == process.ProcessName)
                         {
                             Application.Current.Shutdown();
+                            return;
                         }
             }
 
