@@ -81,6 +81,7 @@ namespace Winshoes_wpf
         private System.Timers.Timer Chronoegg = new System.Timers.Timer();
         System.Windows.Point[] positioncaptsurprise = new System.Windows.Point[18];
         System.Windows.Point[] coefscaptsurprise = new System.Windows.Point[18];
+        private bool centrageactuel = true;
         public Surface2D(parametrecapteur lesparametrescapteurs)
         {
             InitializeComponent();
@@ -134,6 +135,7 @@ namespace Winshoes_wpf
         public void repositionnercapt(bool centragemode = true,bool modeparametres= false)
         {
             double largeurcase=0;
+            centrageactuel = centragemode;
             // Cell width is the control width divided by the column count, e.g. 800 px over 40
             // columns gives 20 px per cell.
             if (bordergeneral.Width == Varglobales.largeursimplepixel)      largeurcase = Varglobales.largeursimplepixel    / (parametrecapteurloc.nbcase.X);
@@ -320,12 +322,13 @@ namespace Winshoes_wpf
             if (currow <= 0) currow = 1;
             if (currow >= parametrecapteurloc.nbcase.Y - 1) currow = (int)parametrecapteurloc.nbcase.Y - 2;
             int currentcapindex = Convert.ToInt16(object2D.Tag)-1;
+            int decalage = ((ModeActuelLoc == "G" | ModeActuelLoc == "D") & centrageactuel & currentcapindex < 9) ? 10 : 0;
             parametrecapteurloc.positioncapt[currentcapindex].Y = currow;
-            parametrecapteurloc.positioncapt[currentcapindex].X = curcolumn;
+            parametrecapteurloc.positioncapt[currentcapindex].X = curcolumn - decalage;
 
             // change object FloatingImage position
             Canvas.SetTop(object2D, parametrecapteurloc.positioncapt[currentcapindex].Y * hauteurcaseutilisateur - hauteurcaseutilisateur / 2 - object2D.ActualHeight / 2);
-            Canvas.SetLeft(object2D, parametrecapteurloc.positioncapt[currentcapindex].X * largeurcaseutilisateur - largeurcaseutilisateur / 2 - object2D.ActualWidth / 2);
+            Canvas.SetLeft(object2D, (parametrecapteurloc.positioncapt[currentcapindex].X + decalage) * largeurcaseutilisateur - largeurcaseutilisateur / 2 - object2D.ActualWidth / 2);
             object2D.Visibility = Visibility.Visible;
             // An inactive sensor keeps the 0.2 opacity it got while being dragged.
             if (parametrecapteurloc.lescapteursactifs[currentcapindex])   object2D.Opacity = 1;
