@@ -1201,7 +1201,6 @@ namespace Winshoes_wpf
             Varglobales.legraph2D.parametrernbgraphbinaire(10);
             #region gauche
             DataPointCollection maxgauche = new DataPointCollection();
-            List<double> lesduractiv = new List<double>();
             for (int i = 1; i < 10; i++)
             {
                 int combientpsactiv = tempsactivcapteur(cetenregistrement, 1, i, Varglobales.seuilmintraitement, cetenregistrement.Limitesslider[0], cetenregistrement.Limitesslider[1]);
@@ -1216,7 +1215,6 @@ namespace Winshoes_wpf
                 ledp.MouseLeave += new EventHandler<MouseEventArgs>(MainWinshoe.main.ledatapoint_MouseLeave);
                 ledp.Tag = Convert.ToInt16(cetenregistrement.legraph3D.Tag);
                 maxgauche.Add(ledp);
-                lesduractiv.Add((double)combientpsactiv / (double)Varglobales.freqacq);
             }
             // One maximum is shared by both feet, so their 3D heights are comparable.
             Double cemax = 0F;
@@ -1227,8 +1225,6 @@ namespace Winshoes_wpf
             #endregion
             #region droit
             DataPointCollection maxdroit = new DataPointCollection();
-            List<Double> lesduractivdroit = new List<Double>();
-            List<Byte> tttt = new List<byte>(); ;
             if (cetenregistrement.legraph3D.graphSurface.ModeActuelLoc == "2P")
             {
                 for (int i = 1; i < 10; i++)
@@ -1246,7 +1242,6 @@ namespace Winshoes_wpf
                     ledp.Tag = Convert.ToInt16(cetenregistrement.legraph3D.Tag);
                     maxdroit.Add(ledp);
 
-                    lesduractivdroit.Add(combientpsactiv / 100d);
                 }
                 for (int i = 0; i < 9; i++)
                 {
@@ -1448,7 +1443,6 @@ namespace Winshoes_wpf
             #endregion
             #region droit
             DataPointCollection maxdroit = new DataPointCollection();
-            List<Byte> liste2 = new List<byte>();
             if (cetenregistrement.legraph3D.graphSurface.ModeActuelLoc == "2P")
             {
                 for (int i = 1; i < 10; i++)
