@@ -148,7 +148,7 @@ namespace Winshoes_wpf
                     // For example, a mean of 40 over 150 samples gives 40 × 1.5 = 60.
                     combientpsactiv = tempsactivcapteur(monenregistrement, 1, i, Varglobales.seuilmintraitement
                         , decalagetempsbas, decalagetempshaut)
-                        / 100d; //conversion en secondes
+                        / Varglobales.freqacq; //conversion en secondes
                     DataPoint ledp = new DataPoint()
                         {
                             XValue = (double)i,
@@ -217,7 +217,7 @@ namespace Winshoes_wpf
                         lamoy = moyenndatacapteur(monenregistrement.LesWinshoes[1], i, 100);
                         combientpsactiv = tempsactivcapteur(monenregistrement, 2, i, Varglobales.seuilmintraitement
                             , decalagetempsbas, decalagetempshaut)
-                            / 100d; //conversion en secondes
+                            / Varglobales.freqacq; //conversion en secondes
                         DataPoint ledp2 = new DataPoint()
                         {
                             XValue = i,
@@ -657,7 +657,7 @@ namespace Winshoes_wpf
                 DataPoint ledp = new DataPoint()
                 {
                     XValue = i,
-                    YValue = combientpsactiv / 100d
+                    YValue = combientpsactiv / Varglobales.freqacq
                 };
                 // Points of the second insole are named 10 to 18, so a click handler can tell the
                 // 18 sensors apart.
@@ -675,7 +675,7 @@ namespace Winshoes_wpf
                 // gives 0.05 × Valmaxechelle3D, truncated to an integer.
                 cetenregistrement.legraph3D.graphSurface.parametrecapteurloc.valeurcapt[(i - 1) +
                     cetenregistrement.LesWinshoes[numwinshoe - 1].indexdebvoie] =
-                    (Int32)((maxCollection[i - 1].YValue / ((double)cetenregistrement.LesWinshoes[numwinshoe - 1].listedatabytetraite.Count / (double)Varglobales.freqacq))
+                    (Int32)((maxCollection[i - 1].YValue / ((double)cetenregistrement.LesWinshoes[numwinshoe - 1].listedatabytetraite.Count / Varglobales.freqacq))
                     * cetenregistrement.paracapteursCetEnregistrement.Valmaxechelle3D);
 
             }
@@ -1207,7 +1207,7 @@ namespace Winshoes_wpf
                 DataPoint ledp = new DataPoint()
                 {
                     XValue = i,
-                    YValue = combientpsactiv / (double)Varglobales.freqacq
+                    YValue = combientpsactiv / Varglobales.freqacq
                 };
                 ledp.Name = i.ToString();
                 ledp.MouseLeftButtonUp += new MouseButtonEventHandler(MainWinshoe.main.dataPoint_MouseLeftButtonUp);
@@ -1233,7 +1233,7 @@ namespace Winshoes_wpf
                     DataPoint ledp = new DataPoint()
                     {
                         XValue = i,
-                        YValue = combientpsactiv / 100d
+                        YValue = combientpsactiv / Varglobales.freqacq
                     };
                     ledp.Name = (i + 9).ToString();
                     ledp.MouseLeftButtonUp += new MouseButtonEventHandler(MainWinshoe.main.dataPoint_MouseLeftButtonUp);
@@ -1423,7 +1423,7 @@ namespace Winshoes_wpf
             for (int i = 1; i < 10; i++)
             {
                 moyenparcapt = moyenndatacapteur(cetenregistrement.LesWinshoes[0], i, 100);
-                tempsinter = tempsactivcapteur(cetenregistrement, 1, i, Varglobales.seuilmintraitement, cetenregistrement.Limitesslider[0], cetenregistrement.Limitesslider[1]) / 100d;
+                tempsinter = tempsactivcapteur(cetenregistrement, 1, i, Varglobales.seuilmintraitement, cetenregistrement.Limitesslider[0], cetenregistrement.Limitesslider[1]) / Varglobales.freqacq;
                 DataPoint ledp = new DataPoint()
                 {
                     XValue = i,
@@ -1448,7 +1448,7 @@ namespace Winshoes_wpf
                 for (int i = 1; i < 10; i++)
                 {
                     moyenparcapt = moyenndatacapteur(cetenregistrement.LesWinshoes[1], i, 100);
-                    tempsinter = tempsactivcapteur(cetenregistrement, 2, i, Varglobales.seuilmintraitement, cetenregistrement.Limitesslider[0], cetenregistrement.Limitesslider[1]) / 100d;
+                    tempsinter = tempsactivcapteur(cetenregistrement, 2, i, Varglobales.seuilmintraitement, cetenregistrement.Limitesslider[0], cetenregistrement.Limitesslider[1]) / Varglobales.freqacq;
                     DataPoint ledp = new DataPoint()
                     {
                         XValue = i,
@@ -1738,7 +1738,7 @@ namespace Winshoes_wpf
                     SerieADataRange.Add(
                         new DataPoint()
                         {
-                            XValue = (double)i / (double)Varglobales.freqacq,
+                            XValue = (double)i / Varglobales.freqacq,
                             YValue = Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.Y - ledatapointA.YValue
                         });
                     x1.SetValue((double)(Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.Y - ledatapointA.YValue), i);
@@ -1754,7 +1754,7 @@ namespace Winshoes_wpf
                     SerieBDataRange.Add(
                         new DataPoint()
                         {
-                            XValue = (double)i / (double)Varglobales.freqacq,
+                            XValue = (double)i / Varglobales.freqacq,
                             YValue = Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.Y - ledatapointB.YValue
                         });
                     x2.SetValue((double)(Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.Y - ledatapointB.YValue), i);
@@ -1860,7 +1860,7 @@ namespace Winshoes_wpf
                     SerieADataRange.Add(
                         new DataPoint()
                         {
-                            XValue = (double)i / (double)Varglobales.freqacq,
+                            XValue = (double)i / Varglobales.freqacq,
                             YValue = Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.X - (double)ledatapointA.XValue
                         });
                 }
@@ -1874,7 +1874,7 @@ namespace Winshoes_wpf
                     SerieBDataRange.Add(
                         new DataPoint()
                         {
-                            XValue = (double)i / (double)Varglobales.freqacq,
+                            XValue = (double)i / Varglobales.freqacq,
                             YValue = Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.X - (double)ledatapointB.XValue
                         });
                 }

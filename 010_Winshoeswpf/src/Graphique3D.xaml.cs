@@ -399,7 +399,7 @@ namespace Winshoes_wpf
                             Visifire.Charts.DataPointCollection nouvciadonness = new Visifire.Charts.DataPointCollection();
                             for (int i = indexdebutanalyse; i < indexfinanalyse; i++)
                             {
-                                nouvaldata = new Visifire.Charts.DataPoint { XValue = (double)(i - indexdebutanalyse) / (double)Varglobales.freqacq, YValue = lesdonnees[i].YValue };
+                                nouvaldata = new Visifire.Charts.DataPoint { XValue = (double)(i - indexdebutanalyse) / Varglobales.freqacq, YValue = lesdonnees[i].YValue };
                                 nouvciadonness.Add(nouvaldata);
                             }
                             serie.DataPoints = nouvciadonness;

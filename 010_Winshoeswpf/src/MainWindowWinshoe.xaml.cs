@@ -98,7 +98,7 @@ namespace Winshoes_wpf
             if (Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].LesWinshoes[0].listedatabytetraite.Count >
                 Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].LesWinshoes[1].listedatabytetraite.Count)
                 dureetotal = (double)Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].LesWinshoes[0].listedatabytetraite.Count /
-                             (double)Varglobales.freqacq;
+                             Varglobales.freqacq;
             else
                 dureetotal = (double)Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].LesWinshoes[1].listedatabytetraite.Count /
                              (double) Varglobales.freqacq;

@@ -551,8 +551,8 @@ namespace Winshoes_wpf
             laNvelleMeasure.Commentaire = lecommentaire;
             // Cadremax and Duree hold the same value: the first insole's frame count divided by
             // the acquisition rate. For example, 1000 frames at 100 are stored as "10".
-            laNvelleMeasure.Cadremax = ((double)Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count / (double)Varglobales.freqacq).ToString();
-            laNvelleMeasure.Duree = ((double)Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count / (double)Varglobales.freqacq).ToString();
+            laNvelleMeasure.Cadremax = ((double)Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count / Varglobales.freqacq).ToString();
+            laNvelleMeasure.Duree = ((double)Varglobales.leswinshoesparenregistrements[0].LesWinshoes[0].listedatabytetraite.Count / Varglobales.freqacq).ToString();
             laNvelleMeasure.PlaceCapteurs = FonctionsCommunes.creertramepara(Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.ModeActuelLoc,
                         Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase,
                         Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.positioncapt,

@@ -250,8 +250,8 @@ namespace Winshoes_wpf
                 // The duration comes from the longer of the two processed recordings. 3000 samples
                 // at freqacq 100 give 30 s.
                 if (cetenregist.LesWinshoes[0].listedatabytetraite.Count > cetenregist.LesWinshoes[1].listedatabytetraite.Count)
-                    dureemax = (double)cetenregist.LesWinshoes[0].listedatabytetraite.Count / (double)Varglobales.freqacq;
-                else dureemax = (double)cetenregist.LesWinshoes[1].listedatabytetraite.Count / (double)Varglobales.freqacq;
+                    dureemax = (double)cetenregist.LesWinshoes[0].listedatabytetraite.Count / Varglobales.freqacq;
+                else dureemax = (double)cetenregist.LesWinshoes[1].listedatabytetraite.Count / Varglobales.freqacq;
                 Chart legraph = (Chart)Varglobales.legraph2D.grillegraph1.Children[0];
                 // The X axis is rescaled only in time-curve mode. The slider limits are reset in
                 // every mode.
@@ -447,7 +447,7 @@ namespace Winshoes_wpf
                  foreach (double valeur in deriv)
                  {
                      // X is the sample time. At freqacq 100, point 250 sits at 2.5 s.
-                     resultatderiv.Add(new DataPoint() { XValue = (double)resultatderiv.Count / (double)Varglobales.freqacq, YValue = valeur });
+                     resultatderiv.Add(new DataPoint() { XValue = (double)resultatderiv.Count / Varglobales.freqacq, YValue = valeur });
                  }
              
                  return resultatderiv;
@@ -461,7 +461,7 @@ namespace Winshoes_wpf
 
             for (int i = 0; i < position.Length - 1; i++)
             {
-                deriv.SetValue(((double)position.GetValue(i + 1) - (double)position.GetValue(i)) * ratio / (1 / (double)Varglobales.freqacq), i);
+                deriv.SetValue(((double)position.GetValue(i + 1) - (double)position.GetValue(i)) * ratio / (1 / Varglobales.freqacq), i);
             }
             return deriv;
         }
@@ -502,7 +502,7 @@ namespace Winshoes_wpf
                     double[] capteurs = new double[9];
                     System.Array.Copy(indsemellegauchetrait, 1, capteurs, 0, 9);
                     double lmoyennereelle = GeneralMethods.moyenne(capteurs);
-                    Liste1.Add(new DataPoint() { XValue = (double)Liste1.Count / (double)Varglobales.freqacq, YValue = lmoyennereelle });
+                    Liste1.Add(new DataPoint() { XValue = (double)Liste1.Count / Varglobales.freqacq, YValue = lmoyennereelle });
                     Liste1discr.Add(lmoyennereelle);
                 }
                 foreach (double[] indsemelledroittrait in Varglobales.leswinshoesparenregistrements[0].LesWinshoes[1].listedatabytetraite)
@@ -510,7 +510,7 @@ namespace Winshoes_wpf
                     double[] capteurs = new double[9];
                     System.Array.Copy(indsemelledroittrait, 1, capteurs, 0, 9);
                     double lmoyennereelle = GeneralMethods.moyenne(capteurs);
-                    ListeDiff1.Add(new DataPoint() { XValue = (double)ListeDiff1.Count / (double)Varglobales.freqacq, YValue = lmoyennereelle });
+                    ListeDiff1.Add(new DataPoint() { XValue = (double)ListeDiff1.Count / Varglobales.freqacq, YValue = lmoyennereelle });
                     ListeDiff1discr.Add(lmoyennereelle);
                 }
                 if (activation)
@@ -543,7 +543,7 @@ namespace Winshoes_wpf
                                 // The crossing is placed half a sample before i, and its height is
                                 // the average of the two left-hand values around it. At freqacq
                                 // 100 and i = 50 the marker is at 0.495 s.
-                                Liste2.Add(new DataPoint() { XValue = ((double)i - 0.5 ) / (double)Varglobales.freqacq, YValue = ((Liste1discr[i] + Liste1discr[i - 1]) / 2) });
+                                Liste2.Add(new DataPoint() { XValue = ((double)i - 0.5 ) / Varglobales.freqacq, YValue = ((Liste1discr[i] + Liste1discr[i - 1]) / 2) });
                                 positionindex.Add(i);
                             }                       
                     }
@@ -551,7 +551,7 @@ namespace Winshoes_wpf
                     {
                         if ((ListeDiff1discr[i - 1] < Liste1discr[i - 1]) & (ListeDiff1discr[i] > Liste1discr[i]))
                         {
-                            Liste2.Add(new DataPoint() { XValue = ((double)i - 0.5) / (double)Varglobales.freqacq, YValue = ((Liste1discr[i] + Liste1discr[i - 1]) / 2) });
+                            Liste2.Add(new DataPoint() { XValue = ((double)i - 0.5) / Varglobales.freqacq, YValue = ((Liste1discr[i] + Liste1discr[i - 1]) / 2) });
                             positionindex.Add(i);
                         }
                     }
@@ -596,7 +596,7 @@ namespace Winshoes_wpf
                     // Y is flipped against the sensor grid height nbcase.Y, so the stored curve
                     // runs the other way from the raw barycentre row. The X value is the sample
                     // time k / freqacq.
-                    CDPcourt.Add(new DataPoint() { XValue = (double)k / (double)Varglobales.freqacq, YValue = Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.Y - result.YValue });
+                    CDPcourt.Add(new DataPoint() { XValue = (double)k / Varglobales.freqacq, YValue = Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.Y - result.YValue });
                     sigbrutdiscr.Add(Varglobales.leswinshoesparenregistrements[0].legraph3D.graphSurface.parametrecapteurloc.nbcase.Y - result.YValue);
 
                 }
@@ -633,8 +633,8 @@ namespace Winshoes_wpf
                         }
                     }
                     // Point X is in seconds, and Y is the flipped value times 10.
-                    listeposretour1noms.Add(new System.Windows.Point() { X = ((double)numerominmin / (double)Varglobales.freqacq), Y =( sigbrutdiscr[numerominmin]*10)});
-                    listeposretour2noms.Add(new System.Windows.Point() { X = ((double)numerominmax / (double)Varglobales.freqacq), Y = (sigbrutdiscr[numerominmax] * 10) });
+                    listeposretour1noms.Add(new System.Windows.Point() { X = ((double)numerominmin / Varglobales.freqacq), Y =( sigbrutdiscr[numerominmin]*10)});
+                    listeposretour2noms.Add(new System.Windows.Point() { X = ((double)numerominmax / Varglobales.freqacq), Y = (sigbrutdiscr[numerominmax] * 10) });
 
                 }
                 List<System.Windows.Point> listeposretour1 = new List<System.Windows.Point>();

@@ -526,7 +526,7 @@ namespace Winshoes_wpf
                             // The 20 px offsets on each side match the slider's margins. Note the
                             // length is read from the active recording, while the trigger frames
                             // come from the one passed in.
-                            newgrid2.Margin = new Thickness(20 + (lalargsliderutile - 40) * ((double)(cetenregistrement.triggernumtrame.ElementAt(i)) / (double)Varglobales.freqacq - Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Minimum) / (Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].Limitesslider[2] - Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Minimum), 0, 0, 0);
+                            newgrid2.Margin = new Thickness(20 + (lalargsliderutile - 40) * ((double)(cetenregistrement.triggernumtrame.ElementAt(i)) / Varglobales.freqacq - Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Minimum) / (Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].Limitesslider[2] - Varglobales.Lanalysecontrol.changetempslider2.LowerSlider.Minimum), 0, 0, 0);
                         
                             newgrid.Children.Add(newgrid2);
 
