@@ -18,7 +18,7 @@ namespace Winshoes.Tests
         public InitBddwinshoeTests()
         {
             string sortie = Path.GetDirectoryName(new Uri(typeof(Program).Assembly.CodeBase).LocalPath);
-            File.Copy(Path.Combine(sortie, "..", "..", "..", "010_Winshoeswpf", "src", "App.config"), config, true);
+            File.Copy(Path.Combine(sortie, "..", "..", "..", "Winshoes_wpf", "src", "App.config"), config, true);
             File.WriteAllBytes(exe, new byte[0]);
         }
 
