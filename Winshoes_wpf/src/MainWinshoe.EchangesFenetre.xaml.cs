@@ -487,20 +487,20 @@ namespace Winshoes_wpf
                     Yfiltre.Add(nouvpoint);
                 }
 
-                SerieclassiqueLine lasetilt = new SerieclassiqueLine(Yfiltre, true);
-                lasetilt.Color = new SolidColorBrush(System.Windows.Media.Colors.Red);
+                SerieclassiqueLine laseriefiltree = new SerieclassiqueLine(Yfiltre, true);
+                laseriefiltree.Color = new SolidColorBrush(System.Windows.Media.Colors.Red);
 
                 if (deriv)
                 {
                     Varglobales.legraph2D.grillegraph1.Children.Clear();
-                    Visifire.Charts.Chart basepictodeonde = new ChartClassique(true);
-                    Varglobales.legraph2D.grillegraph1.Children.Add(basepictodeonde);
-                    basepictodeonde.Series.Add(lasetilt);
+                    Visifire.Charts.Chart legraphique = new ChartClassique(true);
+                    Varglobales.legraph2D.grillegraph1.Children.Add(legraphique);
+                    legraphique.Series.Add(laseriefiltree);
                 }
                 else
                 {
-                    Visifire.Charts.Chart basepictodeonde = (Visifire.Charts.Chart)Varglobales.legraph2D.grillegraph1.Children[0];
-                    basepictodeonde.Series.Add(lasetilt);
+                    Visifire.Charts.Chart legraphique = (Visifire.Charts.Chart)Varglobales.legraph2D.grillegraph1.Children[0];
+                    legraphique.Series.Add(laseriefiltree);
                 }
             }
             catch (FormatException)

@@ -519,10 +519,10 @@ namespace Winshoes_wpf
 
                     if (numwinshoebase == 1)
                         Varglobales.effacergraph(false);
-                    ChartVisifireUtility.SerieclassiqueLine lerenduueng = new ChartVisifireUtility.SerieclassiqueLine(Liste1, true) { Color = new SolidColorBrush(Colors.Blue) };
-                    graphtemp.Series.Add(lerenduueng);
-                    lerenduueng = new ChartVisifireUtility.SerieclassiqueLine(ListeDiff1, true) { Color = new SolidColorBrush(Colors.Red) };
-                    graphtemp.Series.Add(lerenduueng);
+                    ChartVisifireUtility.SerieclassiqueLine laserie = new ChartVisifireUtility.SerieclassiqueLine(Liste1, true) { Color = new SolidColorBrush(Colors.Blue) };
+                    graphtemp.Series.Add(laserie);
+                    laserie = new ChartVisifireUtility.SerieclassiqueLine(ListeDiff1, true) { Color = new SolidColorBrush(Colors.Red) };
+                    graphtemp.Series.Add(laserie);
                 }
                 DataPointCollection Liste2 = new DataPointCollection();
                 //liste des index qui concorde entre les courbes

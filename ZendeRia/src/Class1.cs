@@ -442,12 +442,12 @@ namespace ZendeRia
         {
             // All nine sensors share this one array instance. Writing into one of them changes
             // them all until the firmware coefficients replace it.
-            double[] unstringlocali = new double[] { 0.0, 0.0, 0.0, 0.0, 1.0 };
+            double[] lescoefficients = new double[] { 0.0, 0.0, 0.0, 0.0, 1.0 };
 
             //on remplit l'ensemble des variables des coefficients.
             for (int cpt = 0; cpt < 9; cpt++)
             {
-                leregistreSemelle.CoeffCapteurs[cpt] = unstringlocali;
+                leregistreSemelle.CoeffCapteurs[cpt] = lescoefficients;
             }
         }
 
@@ -464,15 +464,15 @@ namespace ZendeRia
             for (int capt = 0; capt < 9; capt++)
             {
                 // Valeur de distance correspondant au capteur où me nombre max numérique est 4096
-                Int16[] unspectrepacali = new Int16[4100];
+                Int16[] latablecapteur = new Int16[4100];
 
                 // Only indexes 0 to 4095 are filled. Indexes 4096 to 4099 stay 0.
                 for (int cpt = 0; cpt < 4096; cpt++)
                 {
                     //calcul à ajuster pour chaque capteur en fonction du polyonyme de calibration
-                    unspectrepacali[cpt] = (Int16)(leregistreSemelle.CoeffCapteurs[capt][0] * cpt * cpt * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][1] * cpt * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][2] * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][3] * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][4] * cpt);
+                    latablecapteur[cpt] = (Int16)(leregistreSemelle.CoeffCapteurs[capt][0] * cpt * cpt * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][1] * cpt * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][2] * cpt * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][3] * cpt * cpt + leregistreSemelle.CoeffCapteurs[capt][4] * cpt);
                 }
-                leregistreSemelle.TableCorrespondance[capt] = unspectrepacali;
+                leregistreSemelle.TableCorrespondance[capt] = latablecapteur;
             }
         }
 
@@ -681,24 +681,24 @@ namespace ZendeRia
                 // and end timecodes, and field 1 is not used.
                 string[] chaquecase = thestringlocali.Split(';');
 
-                EnrMemWinshoe unstringlocali = new EnrMemWinshoe();
+                EnrMemWinshoe unenregistrementmemoire = new EnrMemWinshoe();
                 //seules les lignes de 4 champs sont des enregistrements
                 if (chaquecase.Length == 4)
                 {
                     // Convert.ToInt32 throws on a non-numeric field, and the exception reaches the
                     // serial receive handler.
-                    unstringlocali.Timecodedebut = Convert.ToInt32(chaquecase[2]);
-                    unstringlocali.Timecodefin = Convert.ToInt32(chaquecase[3]);
-                    unstringlocali.duree = (Convert.ToInt32(chaquecase[3]) - Convert.ToInt32(chaquecase[2]));
+                    unenregistrementmemoire.Timecodedebut = Convert.ToInt32(chaquecase[2]);
+                    unenregistrementmemoire.Timecodefin = Convert.ToInt32(chaquecase[3]);
+                    unenregistrementmemoire.duree = (Convert.ToInt32(chaquecase[3]) - Convert.ToInt32(chaquecase[2]));
                    
                     //calcul du temps en secondes d'enregistrement
-                    int secondes = (int)((double)unstringlocali.duree / (double)this.leregistreWinshoe.FREQACQUISITION);
+                    int secondes = (int)((double)unenregistrementmemoire.duree / (double)this.leregistreWinshoe.FREQACQUISITION);
 
                     int minutes = (int)(secondes / 60.0);
                     secondes = (int)(secondes % 60.0);
                    
-                    unstringlocali.Nomdelenregistrement = chaquecase[0] + ": " + minutes+" min"+secondes+ " sec";
-                    this.leregistreWinshoe.EnrMemoire.Add(unstringlocali);
+                    unenregistrementmemoire.Nomdelenregistrement = chaquecase[0] + ": " + minutes+" min"+secondes+ " sec";
+                    this.leregistreWinshoe.EnrMemoire.Add(unenregistrementmemoire);
                 }
             }
         }
@@ -708,7 +708,6 @@ namespace ZendeRia
         private void RecepSerport1(object sender, SerialDataReceivedEventArgs e)
         {
             int j = serialPort1.BytesToRead; // on enregistre dans un tableau
-            byte[] unstringlocali = new byte[j];
             byte comptit = 0;
             if (ModeactuelFormatdata == "ascii")
             {
@@ -717,13 +716,13 @@ namespace ZendeRia
                 {
                     if (serialPort1.IsOpen)
                     {
-                        byte truc = (byte)this.serialPort1.ReadByte();
+                        byte octetlu = (byte)this.serialPort1.ReadByte();
                         // In ASCII mode a reply runs from '@' to '$'. Bytes before an '@' are
                         // dropped, and the text in between is split on ':' into a name and a
                         // value.
                         if (etape > 0)
                         {
-                            if (truc == '$')
+                            if (octetlu == '$')
                             {
                                 //trame finie on recommence avant de traiter
                                 etape = 0;
@@ -742,13 +741,13 @@ namespace ZendeRia
                             }
                             else
                             {
-                                latrame = latrame + (char)truc;
+                                latrame = latrame + (char)octetlu;
                             }
                         }
                         //debut des data
                         else
                         {
-                            if (truc == '@')
+                            if (octetlu == '@')
                             {
                                 etape = 1;
                             }
@@ -899,7 +898,7 @@ namespace ZendeRia
             {
                 if (serialPort1.IsOpen)
                 {
-                    byte[] leretursiteux = { 13 };
+                    byte[] leretourchariot = { 13 };
 
                     // The handle is replaced before the write so that a reply left over from an
                     // earlier command cannot satisfy this wait.
@@ -920,7 +919,7 @@ namespace ZendeRia
 
                     serialPort1.Write(lacommande);
                     // Each command is terminated by a carriage return (byte 13).
-                    serialPort1.Write(leretursiteux, 0, leretursiteux.Length);
+                    serialPort1.Write(leretourchariot, 0, leretourchariot.Length);
        
                     if (Validation )
                     {
