@@ -548,14 +548,11 @@ namespace Winshoes_wpf
                                 if (CompositionSplit.Count() > 1) para.mode = CompositionSplit[1];
 
                                 para = liretramepara(para, CompositionSplit, imageenplus);
-                            }
-
-                            reader.Close();
-                            if (erreursession != 0)
-                            {
                                 erreursession = 2;
                                 para.paravalide = true;
                             }
+
+                            reader.Close();
 
                             // Only a record just unpacked from a zip is removed; a .par or .csv
                             // chosen directly is never deleted.
