@@ -647,29 +647,19 @@ namespace Winshoes_wpf
         {
             Winshoe leWinshoe =(Winshoe)sender;
             if (leWinshoe.WinshIdentifieOrdreCom == 1)
-            {
                 this.TelechargementTermine[0] = true;
-                System.Windows.Application.Current.Dispatcher.BeginInvoke(new ThreadStart(() =>
-                {
-                    if (TelechargementTermine[0] && TelechargementTermine[1])
-                    {
-                        TelechargementTermine[0] = false;
-                        telechargementtoutwinshoefin();
-                    }
-                }));               
-            }
             else
-            {
                 this.TelechargementTermine[1] = true;
-                System.Windows.Application.Current.Dispatcher.BeginInvoke(new ThreadStart(() =>
+            // The first queued check that sees both flags clears flag 0, so the end-of-download
+            // handling runs once.
+            System.Windows.Application.Current.Dispatcher.BeginInvoke(new ThreadStart(() =>
+            {
+                if (TelechargementTermine[0] && TelechargementTermine[1])
                 {
-                    if (TelechargementTermine[0] && TelechargementTermine[1])
-                    {
-                        TelechargementTermine[0] = false;
-                        telechargementtoutwinshoefin();
-                    }
-                }));
-            }
+                    TelechargementTermine[0] = false;
+                    telechargementtoutwinshoefin();
+                }
+            }));
         }
 
         private void telechargementtoutwinshoefin()
