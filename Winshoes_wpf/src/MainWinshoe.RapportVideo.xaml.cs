@@ -203,11 +203,11 @@ namespace Winshoes_wpf
                 {
                     Directory.CreateDirectory(folder);
                 }
-                // The name is built from patient name, first name, exam date and slot, for example
-                // "Doe_John_3_Mar_2015_2.zip". A report saved later in the same slot of a
-                // same-named patient on the same date would write over this file.
+                // The name is built from patient name, first name, exam date, exam id and slot, for
+                // example "Doe_John_3_Mar_2015_12_2.zip", so two exams on the same date keep
+                // their own reports.
                 string fichierexportfinal = folder + Path.DirectorySeparatorChar + leMainWindowVM.LePatientCourant.Nom + "_" + leMainWindowVM.LePatientCourant.Prenom
-                + "_" + leMainWindowVM.Lexamencourant.Date.ToString("d_MMM_yyyy") + "_" + indexcomment+".zip";
+                + "_" + leMainWindowVM.Lexamencourant.Date.ToString("d_MMM_yyyy") + "_" + leMainWindowVM.Lexamencourant.ExamenId + "_" + indexcomment+".zip";
                
                 
                 //on prend le commentaire spontané

@@ -52,8 +52,9 @@ namespace Winshoes_wpf
                         if (_middleSliderValue > _upperSliderValue)
                         {
                             // The upper bound follows the middle upwards but never past
-                            // Limitesslider[2] of the active recording.
-                            if (_middleSliderValue > Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].Limitesslider[2])
+                            // Limitesslider[2] of the active recording. In multi mode (negative
+                            // index) the slider's own maximum bounds the middle.
+                            if (Varglobales.numgraph3Dactif >= 0 && _middleSliderValue > Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].Limitesslider[2])
                             {
                                 UpperSliderValue = Varglobales.leswinshoesparenregistrements[Varglobales.numgraph3Dactif].Limitesslider[2];
                             }
